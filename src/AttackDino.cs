@@ -159,8 +159,8 @@ public class AttackDino : MonoBehaviour
 	{
 		if (PlayArea.mYScript.Is_GameStarted) 
 		{
-			// This dinosaur acts only while the game state is DoNothing.
-			if(GameManager._instance.m_GameState != GameManager.e_GameState.DoNothing)
+			// This dinosaur acts only while the game state is GamePlay.
+			if(GameManager._instance.m_GameState != GameManager.e_GameState.GamePlay)
 			{
 				return;
 			}
@@ -260,7 +260,7 @@ public class AttackDino : MonoBehaviour
 
 	void ShootwithDelay()
 	{
-		if (GameManager._instance.m_GameState != GameManager.e_GameState.DoNothing) 
+		if (GameManager._instance.m_GameState != GameManager.e_GameState.GamePlay) 
 		{
 			return;
 		}
@@ -269,7 +269,7 @@ public class AttackDino : MonoBehaviour
 	}
    void  Shoot()
 	{
-		if (GameManager._instance.m_GameState != GameManager.e_GameState.DoNothing) 
+		if (GameManager._instance.m_GameState != GameManager.e_GameState.GamePlay) 
 		{
 			return;
 		}
@@ -331,8 +331,8 @@ public class AttackDino : MonoBehaviour
 			//check the health is 0 or not
 			if (DinoController.myScript.HealthObj_ui.fillAmount <= 0) 
 			{
-				// Only a transition out of DoNothing raises level fail, so it fires once.
-				if (GameManager._instance.m_GameState != GameManager.e_GameState.DoNothing) 
+				// Only a transition out of GamePlay raises level fail, so it fires once.
+				if (GameManager._instance.m_GameState != GameManager.e_GameState.GamePlay) 
 				{
 					return;
 				}

@@ -323,6 +323,10 @@ public class DinoCollider : MonoBehaviour
 	}
 	public void CheckDataObj(GameObject TickObk,Text TextObj,int remainCount,int mainCount,string Mdata)
 	{
+		TextObj.text = Mdata + " " + remainCount + " / " + mainCount;
+		if (remainCount >= mainCount) {
+			TickObk.transform.GetChild (0).gameObject.SetActive (true);
+		}
 	}
 	public void TargetCheck()
 	{

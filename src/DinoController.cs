@@ -328,8 +328,8 @@ public class DinoController : MonoBehaviour
 		if (HealthObj_ui.fillAmount <= 0) {
 			Debug.Log ("---- Level Fail");
 			PlayArea.mYScript._isHeathEffected = true;
-			// The state check makes the fail popup open only once, moving from Play to LF.
-			if (GameManager._instance.m_GameState == GameManager.e_GameState.Play) {
+			// The state check makes the fail popup open only once, moving from GamePlay to LF.
+			if (GameManager._instance.m_GameState == GameManager.e_GameState.GamePlay) {
 				Debug.Log ("---- LF");
 				GameManager._instance.m_GameState = GameManager.e_GameState.LF;
 				PlayArea.mYScript.LevelFailPopUp();

@@ -99,13 +99,13 @@ public class DroneController : MonoBehaviour {
 				tempBullets.transform.rotation = mt_FirePos [0].transform.rotation;
 				
 				
-				tempBullets.GetComponent<MyBullet>().canMove = true;
+				tempBullets.GetComponent<AIBullet>().canMove = true;
 				tempBullets.SetActive(true);
 				
 				tempBullets2.transform.position = mt_FirePos [1].transform.position;
 				tempBullets2.transform.rotation = mt_FirePos [1].transform.rotation;
 				
-				tempBullets2.GetComponent<MyBullet>().canMove = true;
+				tempBullets2.GetComponent<AIBullet>().canMove = true;
 				tempBullets2.SetActive(true);
 				
 				// Damage is dealt directly on every shot, not through the bullets hitting.

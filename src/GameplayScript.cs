@@ -35,6 +35,10 @@ public class GamePlayScript : MonoBehaviour {
 			PlayArea.mYScript.Check_ConnectingPage(true);
 			Invoke("Disable_ConnectingPage",4f);
 		}
+		if (PlayerPrefs.GetInt (MyGameprefs.GameMode) == 1)
+			ArcadeMode ();
+		else
+			MissonMode ();
 	}
 
 	void Disable_ConnectingPage(){

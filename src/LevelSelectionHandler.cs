@@ -107,6 +107,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 						PlayerPrefs.SetInt (MyGameprefs.Current1Level, _lvl);
 
 						Debug.Log ("----- Selected Lvl :::: " + PlayerPrefs.GetInt (MyGameprefs.Current1Level));						
+						MenuScript.myScript.TasksinLevel (_lvl);
 			
 						MenuScript.myScript.CheckTheme ();
 				} else {

@@ -490,7 +490,7 @@ void DinoSelection1()
 		}
 	}
 }
-void TasksinLevel(int ccl)
+public void TasksinLevel(int ccl)
 {
 		print ("aaa");
 		TotalTasksInlevels = 0;

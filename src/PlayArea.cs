@@ -38,6 +38,7 @@ public class PlayArea : MonoBehaviour
 	public GameObject mg_ConnectingPage;
 	public static bool IsIn_missionComplete = false;
 	private bool _isLC = false;
+	private bool _isRewarded = false;
 	public GameObject PopUpLevelFail;
 	public GameObject PopUpLevel2Fail;
 	public GameObject LevelCompletePage;
@@ -222,6 +223,12 @@ public class PlayArea : MonoBehaviour
 		LevelCompletePage.SetActive (true);
 		Check_BtnVis ();
 		CheckUnLocks ();
+		// The level's reward, 300 coins per level number, is granted once.
+		if (!_isRewarded)
+		{
+			_isRewarded = true;
+			PlayerPrefs.SetInt (MyGameprefs.Coinns, PlayerPrefs.GetInt (MyGameprefs.Coinns) + PlayerPrefs.GetInt (MyGameprefs.Current1Level) * 300);
+		}
 	}
 	#endregion
 
@@ -268,14 +275,14 @@ public class PlayArea : MonoBehaviour
 	public void LevelFailIn ()
 	{
 		Sound_LevelFail.GetComponent<AudioSource> ().Play ();
-		// The main scene uses DinoController; any other scene uses DinoCtrl_F.
+		// Every game scene drives its dino with DinoController.
 		if (Application.loadedLevelName == MenuScript.MainGameScene)
 		{
 			DinoController.myScript.MakeIdle ();
 		}
 		else
 		{
-			DinoCtrl_F.myScript.MakeIdle ();
+			DinoController.myScript.MakeIdle ();
 		}
 		PopUpLevelFail.transform.parent.gameObject.SetActive (true);
 		PopUpLevel2Fail.SetActive (true);
@@ -323,10 +330,11 @@ public class PlayArea : MonoBehaviour
 		if (Application.loadedLevelName == MenuScript.MainGameScene)
 		{
 			// Progress advances only when the level just played is the highest unlocked one. For
-			// example, unlocked 5 and current 5 gives 6; replaying level 3 changes nothing.
+			// example, unlocked 5 and current 5 gives 6; replaying level 3 changes nothing. The count
+			// stays within the 15 levels.
 			if (CityTaskScript.myScript.CurrentLevel == PlayerPrefs.GetInt (MyGameprefs.UnLckLevels1))
 			{
-				PlayerPrefs.SetInt (MyGameprefs.UnLckLevels1, PlayerPrefs.GetInt (MyGameprefs.Current1Level) + 1);
+				PlayerPrefs.SetInt (MyGameprefs.UnLckLevels1, Mathf.Min (PlayerPrefs.GetInt (MyGameprefs.Current1Level) + 1, 15));
 			}
 		}
 	}

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// What every test starts from: a fresh world (prefs in memory, Random seeded, game statics as a new
+/// process has them), and what they drive it with: the host's own calls.
+/// </summary>
+public abstract class Play : IDisposable
+{
+	protected Play()
+	{
+		Loading_RS.levelName = "Menu";
+		MenuScript.ComingForLevels = false;
+		MyGameprefs._iShieldCount = 0;
+		MyGameprefs._iFlamerOwned = 0;
+		Sound_RS.Sound = false;
+		World.Reset();
+		UnityEngine.Random.InitState(7);
+		Scenes.Register();
+	}
+
+	/// <summary>No script may have thrown.</summary>
+	public void Dispose()
+	{
+		Assert.Empty(World.Exceptions.Select(e => e.ToString()));
+	}
+
+	protected static void Wait(float s) { Host.Wait(s); }
+	protected static void Click(string name) { Assert.True(Host.Click(name), "no active button " + name); Host.Wait(Host.Frame); }
+	protected static GameObject Obj(string name) { return World.SceneObjects.First(o => o.name == name); }
+	protected static bool Active(string name) { return World.SceneObjects.Any(o => o.name == name && o.activeInHierarchy); }
+	protected static string Txt(string name) { return World.SceneObjects.First(o => o.name == name && o.activeInHierarchy && o.GetComponent<Text>() != null).GetComponent<Text>().text; }
+
+	protected static void StartMenu()
+	{
+		World.LoadScene("Loading");
+		Wait(1);
+		Assert.Equal("Menu", Application.loadedLevelName);
+	}
+
+	/// <summary>Enters the game as the menu does: level and dino in the prefs, the mission texts filled.</summary>
+	protected static void StartGame(int level, int dino = 0)
+	{
+		PlayerPrefs.SetInt(MyGameprefs.Current1Level, level);
+		PlayerPrefs.SetInt(MyGameprefs.UnLckLevels1, Math.Max(level, PlayerPrefs.GetInt(MyGameprefs.UnLckLevels1)));
+		PlayerPrefs.SetInt(MyGameprefs.SelectedDino, dino);
+		Scenes.Missions(level).CopyTo(MenuScript.TaskTextt, 0);
+		World.LoadScene("Ingame_BK");
+		Wait(Host.Frame);
+	}
+}

@@ -94,7 +94,7 @@ public static class Host
 	public static void Main()
 	{
 		Start(Path.Combine(Directory.GetCurrentDirectory(), "playerprefs.txt"));
-		World.Step(Frame);
+		Wait(1);
 		string line;
 		while ((line = Console.ReadLine()) != null && Command(line))
 		{

@@ -174,7 +174,7 @@ public static class Scenes
 		GameObject store = ms.Store_Ui = Obj("Store_Ui", canvas, false);
 		GameObject nocash = ms.Nocash_Ui = Obj("NoCashPop", canvas, false);
 		GameObject settings = ms.Settings_Ui = Obj("Settings_Ui", canvas, false);
-		ms.Text_TotalCoins = new[] { Txt("Coins", menu), Txt("Coins", dinos), Txt("Coins", store) };
+		ms.Text_TotalCoins = new[] { Txt("MenuCoins", menu), Txt("DinoCoins", dinos), Txt("StoreCoins", store) };
 		foreach (string b in new[] { "MenuPlay", "ls_selection", "set_btn", "Store_btn" })
 			Btn(b, menu, click);
 		Btn("MoreGames", menu, o => ms.Call_MG());
@@ -213,7 +213,7 @@ public static class Scenes
 		}
 		lh.spr_LockStatus = new[] { new Sprite { name = "Locked" }, new Sprite { name = "Unlocked" } };
 		lh._ScrollBar = Obj("LevelScrollbar", list).AddComponent<Scrollbar>();
-		lh.Text_TotalCoins = Txt("Coins", list);
+		lh.Text_TotalCoins = Txt("LevelCoins", list);
 		lh.Text_ShieldCount = Txt("Shields", list);
 		lh.mi_ShieldCost = 500;
 		lh.mg_Nocash = Obj("NoCashShield", list);

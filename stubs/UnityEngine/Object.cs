@@ -90,7 +90,7 @@ namespace UnityEngine
 			activeSelf_ = value;
 			if (!live)
 				return;
-			List<Component> after = World.LiveIn(this);
+			List<Component> after = World.LiveIn(this, !value);
 			if (value)
 			{
 				foreach (Component c in after)

@@ -231,14 +231,15 @@ namespace UnityEngine
 
 		static bool Live(Component c) { return c.awoken && IsLive(c); }
 
-		internal static List<Component> LiveIn(GameObject go)
+		/// <summary>The components in a tree that are active and enabled; woken ones only, if asked.</summary>
+		internal static List<Component> LiveIn(GameObject go, bool awoken = true)
 		{
 			List<Component> list = new List<Component>();
 			foreach (Component c in go.components)
-				if (Live(c))
+				if (awoken ? Live(c) : IsLive(c))
 					list.Add(c);
 			foreach (Transform t in go.transform.children)
-				list.AddRange(LiveIn(t.gameObject));
+				list.AddRange(LiveIn(t.gameObject, awoken));
 			return list;
 		}
 

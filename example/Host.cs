@@ -27,9 +27,10 @@ public static class Host
 			World.Step(Frame);
 	}
 
+	/// <summary>The topmost active button of that name: the last one built, as the UI draws it last.</summary>
 	public static Button Find(string name)
 	{
-		return World.SceneObjects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+		return World.SceneObjects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).LastOrDefault(b => b != null);
 	}
 
 	/// <summary>Clicks an active button by name (press for a hold button); false if there is none.</summary>

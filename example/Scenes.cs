@@ -75,10 +75,10 @@ public static class Scenes
 		return t;
 	}
 
-	static AudioSource Snd(string name, GameObject parent)
+	static AudioSource Snd(string name, GameObject parent, float length = 1)
 	{
 		AudioSource a = Obj(name, parent).AddComponent<AudioSource>();
-		a.clip = new AudioClip();
+		a.clip = new AudioClip { length = length };
 		return a;
 	}
 
@@ -160,8 +160,8 @@ public static class Scenes
 		for (int i = 0; i < 14; i++)
 			ms.Dinosaurs[i] = Obj("MenuDino" + (i + 1), ms.mg_DinoObj, i == 0);
 		GameObject sounds = Obj("Sounds");
-		ms.Sound_Menu = Snd("MenuMusic", sounds);
-		ms.Sound_Upgrade = Snd("UpgradeMusic", sounds);
+		ms.Sound_Menu = Snd("MenuMusic", sounds, 180);
+		ms.Sound_Upgrade = Snd("UpgradeMusic", sounds, 180);
 		ms.MbtnSound = Snd("ButtonSound", sounds);
 		ms.Sound_Button = ms.MbtnSound.gameObject;
 		GameObject canvas = Obj("Canvas");

@@ -14,7 +14,6 @@ public abstract class Play : IDisposable
 {
 	protected Play()
 	{
-		Loading_RS.levelName = "Menu";
 		MenuScript.ComingForLevels = false;
 		MyGameprefs._iShieldCount = 0;
 		MyGameprefs._iFlamerOwned = 0;
@@ -36,10 +35,24 @@ public abstract class Play : IDisposable
 	protected static bool Active(string name) { return World.SceneObjects.Any(o => o.name == name && o.activeInHierarchy); }
 	protected static string Txt(string name) { return World.SceneObjects.First(o => o.name == name && o.activeInHierarchy && o.GetComponent<Text>() != null).GetComponent<Text>().text; }
 
+	/// <summary>What the stand-ins (AdManager) and scripts print while an action runs.</summary>
+	protected static string Log(Action action)
+	{
+		System.IO.TextWriter old = Console.Out;
+		System.IO.StringWriter w = new System.IO.StringWriter();
+		Console.SetOut(w);
+		try { action(); } finally { Console.SetOut(old); }
+		return w.ToString();
+	}
+
+	/// <summary>A menu button, then the 0.7 s in which the menu takes no other click.</summary>
+	protected static void MenuClick(string name) { Click(name); Wait(0.8f); }
+
 	protected static void StartMenu()
 	{
+		Loading_RS.levelName = "Menu";
 		World.LoadScene("Loading");
-		Wait(1);
+		Wait(1.5f);
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 

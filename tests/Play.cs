@@ -56,6 +56,27 @@ public abstract class Play : IDisposable
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
+	protected static DinoController Dc { get { return DinoController.myScript; } }
+
+	/// <summary>Puts the player's dino on the object for a frame: a fresh contact.</summary>
+	protected static void Touch(GameObject obj)
+	{
+		Dc.transform.position = new Vector3(0, 0, -1000);
+		Wait(Host.Frame);
+		Dc.transform.position = obj.transform.position;
+		Wait(Host.Frame);
+		Dc.transform.position = new Vector3(0, 0, -1000);
+	}
+
+	/// <summary>Holds a key (or sets an axis) for a while, then lets go.</summary>
+	protected static void Hold(KeyCode key, float seconds)
+	{
+		Input.SetKey(key, true);
+		Wait(seconds);
+		Input.SetKey(key, false);
+		Wait(Host.Frame);
+	}
+
 	/// <summary>Enters the game as the menu does: level and dino in the prefs, the mission texts filled.</summary>
 	protected static void StartGame(int level, int dino = 0)
 	{

@@ -334,7 +334,7 @@ public static class Scenes
 	{
 		GameObject go = Obj("Soldier", null, false);
 		go.tag = "Soldier";
-		Col(go, 1);
+		Col(go, 2);
 		go.AddComponent<Animator>();
 		go.AddComponent<NavMeshAgent>();
 		go.AddComponent<SoldierController>();

@@ -101,8 +101,26 @@ namespace UnityEngine
 			return id;
 		}
 
+		static readonly Dictionary<Rigidbody, Vector3> moved = new Dictionary<Rigidbody, Vector3>();
+
+		static Vector3 Moved(Collider c)
+		{
+			Vector3 d;
+			Rigidbody rb = c.attachedRigidbody;
+			return rb != null && moved.TryGetValue(rb, out d) ? d : Vector3.zero;
+		}
+
+		/// <summary>How near two spheres came this frame, along the way their bodies moved (so fast ones don't pass through).</summary>
+		static float Nearest(Collider a, Collider b)
+		{
+			Vector3 r1 = a.transform.position - b.transform.position, r0 = r1 - Moved(a) + Moved(b), d = r1 - r0;
+			float t = d.sqrMagnitude < 1e-8f ? 1 : Mathf.Clamp01(-Vector3.Dot(r0, d) / d.sqrMagnitude);
+			return (r0 + d * t).magnitude;
+		}
+
 		static void PhysicsStep(float dt)
 		{
+			moved.Clear();
 			foreach (Component c in components.ToArray())
 			{
 				Rigidbody rb = c as Rigidbody;
@@ -119,6 +137,7 @@ namespace UnityEngine
 						p.y = 0;
 						rb.velocity = new Vector3(rb.velocity.x * 0.9f, 0, rb.velocity.z * 0.9f);
 					}
+					moved[rb] = p - rb.transform.position;
 					rb.transform.position = p;
 				}
 				UnityEngine.AI.NavMeshAgent agent = c as UnityEngine.AI.NavMeshAgent;
@@ -136,8 +155,7 @@ namespace UnityEngine
 						continue;
 					if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody)
 						continue;
-					float r = a.WorldRadius + b.WorldRadius;
-					if ((a.transform.position - b.transform.position).sqrMagnitude >= r * r)
+					if (Nearest(a, b) >= a.WorldRadius + b.WorldRadius)
 						continue;
 					long key = Id(a) * 1000003L + Id(b);
 					now.Add(key);

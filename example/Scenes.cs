@@ -477,7 +477,9 @@ public static class Scenes
 		dc.mg_AllAnimals = new[] { Prefab(() => Animal("Raptor")), Prefab(() => Animal("Trex")) };
 		dc.mt_BattlePos = Obj("BattlePos", null, true, 0, 0, 300).transform;
 		dc.mg_TakeGunObj = Obj("GunPickup", null, false, 20, 0, 300);
-		dc.mg_TakeGunObj.AddComponent<CheckMapobject>().Iconobj = Obj("GunIcon");
+		CheckMapobject map = dc.mg_TakeGunObj.AddComponent<CheckMapobject>();
+		map.Iconobj = Obj("GunIcon");
+		map.mg_Smoke = Obj("Smoke", dc.mg_TakeGunObj);
 		Col(Obj("TakeGuns", dc.mg_TakeGunObj), 2, true);
 		GameObject lamp = Obj("Lamp", dc._gEnvironment, true, 5, 8, 5);
 		lamp.AddComponent<Flickering_Light>().light = lamp.AddComponent<Light>();

@@ -47,7 +47,7 @@ public class CombatTests : Play
 		Hold(KeyCode.UpArrow, 2);
 		Assert.False(pickup.activeSelf);
 		Assert.False(pickup.GetComponent<CheckMapobject>().Iconobj.activeSelf);
-		Assert.Equal("Took", pickup.transform.GetChild(0).name);
+		Assert.Equal("Took", pickup.transform.GetChild(1).name);
 		Assert.True(PlayArea.mYScript.mg_GunActivatePopup.activeSelf);
 		Assert.False(Active("AttackBtn"));
 		Wait(1.2f);

@@ -20,6 +20,7 @@ namespace UnityEngine
 		internal static readonly List<Routine> routines = new List<Routine>();
 		internal static bool loading;
 		static string pendingScene;
+		static readonly List<GameObject> scenePrefabs = new List<GameObject>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		/// <summary>Scene builders by scene name; a builder creates the scene's objects in code.</summary>
@@ -35,6 +36,8 @@ namespace UnityEngine
 		/// <summary>Keeps a built object tree out of every scene until Instantiate copies it.</summary>
 		public static GameObject MakePrefab(GameObject go)
 		{
+			if (loading && !scenePrefabs.Contains(go))
+				scenePrefabs.Add(go);
 			go.prefab = true;
 			foreach (Transform t in go.transform)
 				MakePrefab(t.gameObject);
@@ -50,6 +53,7 @@ namespace UnityEngine
 			destroys.Clear();
 			timers.Clear();
 			routines.Clear();
+			scenePrefabs.Clear();
 			iTween.Clear();
 			Scenes.Clear();
 			Prefabs.Clear();
@@ -70,6 +74,9 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.InWorld && go.transform.parent == null)
 					DestroyNow(go);
+			foreach (GameObject go in scenePrefabs)
+				MarkDestroyed(go);
+			scenePrefabs.Clear();
 			timers.Clear();
 			routines.Clear();
 			destroys.Clear();

@@ -286,6 +286,7 @@ public static class Scenes
 		a.mf_RunSpeed = 14;
 		a.mf_MainHealth = 100;
 		a._fDisttoRespond = 60;
+		a.mb_WithGuns = true;
 		a.mg_HealthObj = Bar(go);
 		a.mg_EnemyPoint = Obj("MapPoint", go);
 		a.mg_Guns = new[] { Obj("Gun", go) };
@@ -359,7 +360,8 @@ public static class Scenes
 
 	/// <summary>
 	/// Level n: its targets in a line ahead of the dino (+X), its animals in a ring far round it,
-	/// and one of each other thing the dino can smash on a second line (+Z).
+	/// one of each other thing the dino can smash on a second line (+Z), and an armed enemy dino
+	/// ahead of the battle area's gun pick-up.
 	/// </summary>
 	static GameObject Level(int n)
 	{
@@ -418,7 +420,7 @@ public static class Scenes
 		Spawn(lvl, CreatEnemy.e_ObjType.Tanker, -40, 0, -40);
 		Spawn(lvl, CreatEnemy.e_ObjType.RocketLauncher, -50, 0, -50);
 		Spawn(lvl, CreatEnemy.e_ObjType.Drone, 0, 3, -120);
-		Spawn(lvl, CreatEnemy.e_ObjType.AttackDino, 0, 0, 250);
+		Spawn(lvl, CreatEnemy.e_ObjType.AttackDino, 55, 0, 300);
 		return lvl;
 	}
 

@@ -584,7 +584,7 @@ public static class Scenes
 		pa.mg_ShootingControls = new[] { Hold("FireBtn", hud, bt.StartShooting, bt.StopShooting) };
 		pa.mg_BtnFlammer = Hold("FlameBtn", hud, bt.StartShootFlame, bt.StopShootFlame);
 		pa.mg_BtnFlammer.SetActive(false);
-		ButtonB jump = Gui("JumpB", hud, 1100, 50, 120, 120).gameObject.AddComponent<ButtonB>();
+		ButtonB jump = Gui("Jump", hud, 1100, 50, 120, 120).gameObject.AddComponent<ButtonB>();
 		jump.buttonName = "Jump";
 
 		// Pages.

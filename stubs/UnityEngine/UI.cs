@@ -61,7 +61,12 @@ namespace UnityEngine.UI
 		{
 			readonly List<Action> calls = new List<Action>();
 			public void AddListener(Action call) { calls.Add(call); }
-			public void Invoke() { foreach (Action a in calls) a(); }
+			/// <summary>Runs the listeners; one that throws is logged, as the engine logs it.</summary>
+			public void Invoke()
+			{
+				foreach (Action a in calls)
+					try { a(); } catch (Exception e) { World.Report(e, "Button"); }
+			}
 		}
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 		/// <summary>A hold button's release (its pointer-up event).</summary>

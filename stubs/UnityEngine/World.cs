@@ -311,7 +311,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Report(Exception e, string where)
+		internal static void Report(Exception e, string where)
 		{
 			Exceptions.Add(e);
 			Console.WriteLine("Exception in " + where + ": " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, UpArrow, DownArrow, LeftArrow, RightArrow, A, C, D, E, M, Q, R, S, W, LeftAlt, LeftControl, Escape, Return }
+	public enum KeyCode { None, Space, UpArrow, DownArrow, LeftArrow, RightArrow, A, C, D, E, M, Q, R, S, W, LeftAlt, LeftControl }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch

@@ -64,10 +64,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		float until = -1;
-		public int PlayCount;
 		public void Play()
 		{
-			PlayCount++;
 			until = Time.unscaledTime + (clip ? clip.length : 0);
 		}
 		public void Stop() { until = -1; }

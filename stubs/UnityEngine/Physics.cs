@@ -26,7 +26,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Rigidbody : Component
@@ -47,8 +46,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
@@ -72,7 +69,7 @@ namespace UnityEngine
 				if (t >= 0 && t <= best)
 				{
 					best = t;
-					hit = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;

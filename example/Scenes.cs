@@ -38,12 +38,12 @@ public static class Scenes
 		World.Scenes["Loading"] = Loading;
 		World.Scenes["Menu"] = Menu;
 		World.Scenes["Ingame_BK"] = Game;
-		World.Prefabs["Soldier"] = Prefab(Soldier);
+		World.Prefabs["Soldier"] = Prefab(() => Walker<SoldierController>("Soldier"));
 		World.Prefabs["Tanker"] = Prefab(() => Vehicle("Tanker"));
 		World.Prefabs["Jeep Launcher"] = Prefab(() => Vehicle("Jeep Launcher"));
 		World.Prefabs["Drone"] = Prefab(Drone);
 		for (int i = 1; i <= 6; i++)
-			World.Prefabs["Robot_" + i] = Prefab(Robot);
+			World.Prefabs["Robot_" + i] = Prefab(() => Walker<Robot_AI>("Robot"));
 		World.Prefabs["AttackDino"] = Prefab(() => Animal("AttackDino"));
 	}
 
@@ -320,25 +320,15 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Robot()
+	/// <summary>A robot or a soldier: tagged by its name, walking, animated, and its script.</summary>
+	static GameObject Walker<T>(string name) where T : Component, new()
 	{
-		GameObject go = Obj("Robot", null, false);
-		go.tag = "Robot";
+		GameObject go = Obj(name, null, false);
+		go.tag = name;
 		Col(go, 2);
 		go.AddComponent<Animator>();
 		go.AddComponent<NavMeshAgent>();
-		go.AddComponent<Robot_AI>();
-		return go;
-	}
-
-	static GameObject Soldier()
-	{
-		GameObject go = Obj("Soldier", null, false);
-		go.tag = "Soldier";
-		Col(go, 2);
-		go.AddComponent<Animator>();
-		go.AddComponent<NavMeshAgent>();
-		go.AddComponent<SoldierController>();
+		go.AddComponent<T>();
 		return go;
 	}
 

@@ -7,6 +7,13 @@ public class MenuTests : Play
 {
 	static MenuScript Ms { get { return MenuScript.myScript; } }
 
+	static void LevelPage()
+	{
+		StartMenu();
+		MenuClick("MenuPlay");
+		MenuClick("DinoPlay");
+	}
+
 	[Fact]
 	public void M1_LoadingOpensTheMenuWithFirstRunDefaults()
 	{
@@ -58,9 +65,7 @@ public class MenuTests : Play
 	[Fact]
 	public void BackReturnsThroughThePageStackInOrder()
 	{
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		Assert.Equal(new[] { Ms.Menu_Ui, Ms.Upgrade_Ui }, Ms.lastPage_opened);
 		MenuClick("Back_btn");
 		Assert.True(Ms.Upgrade_Ui.activeSelf);
@@ -112,9 +117,7 @@ public class MenuTests : Play
 	public void M4_LevelPageStepsLevelsAndPlaysTheChosenOne()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.UnLckLevels1, 5);
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		Assert.Equal("LEVEL 5", Txt("LevelNum"));
 		Assert.Equal("MISSION 3", Obj("Level3").transform.GetChild(0).GetComponent<Text>().text);
 		Assert.Equal(0.333f, Obj("LevelScrollbar").GetComponent<Scrollbar>().value, 3);
@@ -141,9 +144,7 @@ public class MenuTests : Play
 	public void LevelPlayClampsToTheHighestUnlockedLevel()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.UnLckLevels1, 5);
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		LevelSelectionPage.CurrentLevel = 7;
 		Click("LevelPlay");
 		Assert.Equal(5, PlayerPrefs.GetInt(MyGameprefs.Current1Level));
@@ -153,9 +154,7 @@ public class MenuTests : Play
 	public void SelectLevelPlaysAnUnlockedLevelAndOffersALockedOneUnpaid()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.UnLckLevels1, 2);
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		Assert.Equal(new[] { "Smash 2 Trees", "Kill 2 Animals" }, Obj("LevelDetails").GetComponent<LevelDetails>().Text_Targets.Take(2).Select(t => t.text));
 		string log = Log(() => Click("Level3"));
 		Assert.Contains("BuyItem 2: unpaid", log);
@@ -173,9 +172,7 @@ public class MenuTests : Play
 	public void M5_ShieldsAreBoughtWithCoinsOrShowNoCash()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 600);
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		Click("BuyShield");
 		Assert.Equal(1, MyGameprefs._iShieldCount);
 		Assert.Equal(100, PlayerPrefs.GetInt(MyGameprefs.Coinns));
@@ -191,9 +188,7 @@ public class MenuTests : Play
 	[Fact]
 	public void M6_UnlockingAllLevelsOpensEveryLevelAndHidesItsButtons()
 	{
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		LevelSelectionHandler._instance.UnlockAllLevels();
 		Assert.Equal(15, PlayerPrefs.GetInt(MyGameprefs.UnLckLevels1));
 		Assert.All(LevelSelectionHandler._instance.mlist_Lvlimg, i => Assert.Equal("Unlocked", i.sprite.name));
@@ -263,9 +258,7 @@ public class MenuTests : Play
 	[Fact]
 	public void M9_DragsScrollTheLevelAndStoreStrips()
 	{
-		StartMenu();
-		MenuClick("MenuPlay");
-		MenuClick("DinoPlay");
+		LevelPage();
 		Drag(600, 300, -20, 0);
 		Wait(1);
 		Assert.InRange(Obj("Levels").transform.position.x, -30, -3);

@@ -173,7 +173,6 @@ namespace UnityEngine
 		{
 			World.timers.Add(new World.Timer { owner = this, due = Time.time + time, repeat = repeatRate, call = () => World.Call(this, methodName, null, true) });
 		}
-		public void CancelInvoke() { World.timers.RemoveAll(t => t.owner == (object)this); }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			World.Routine r = new World.Routine { owner = this };

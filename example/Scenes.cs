@@ -153,7 +153,6 @@ public static class Scenes
 		ms.MyGameCam.tag = "MainCamera";
 		ms.MyGameCam.AddComponent<Camera>();
 		ms.Pos_AtMenu = Obj("Pos_AtMenu", null, true, 0, 5, -20);
-		ms.Pos_AtDS = Obj("Pos_AtDS", null, true, 0, 5, -10);
 		ms.Cam_Upgrade = Cam("Cam_Upgrade", null, false);
 		ms.mg_DinoObj = Obj("mg_DinoObj");
 		ms.Dinosaurs = new GameObject[14];
@@ -229,7 +228,6 @@ public static class Scenes
 		ls.Is_LevelSel = true;
 		LevelDetails details = Obj("LevelDetails", list).AddComponent<LevelDetails>();
 		details.mi_CurrentLevel = 1;
-		details.mg_TargetObj = details.gameObject;
 		for (int i = 0; i < 4; i++)
 			details.Text_Targets.Add(Txt("TargetText", Obj("Target" + (i + 1), details.gameObject)));
 
@@ -509,7 +507,6 @@ public static class Scenes
 		BulletType bt = Obj("BulletType").AddComponent<BulletType>();
 		bt.AllBullets = Obj("AllBullets");
 		bt.AllBullets_Ai = Obj("AllBullets_Ai");
-		bt.AllRockets = Obj("AllRockets");
 		for (int i = 0; i < 34; i++)
 		{
 			GameObject b = Obj("Bullet" + i, i < 10 ? bt.AllBullets : bt.AllBullets_Ai, false);
@@ -581,7 +578,6 @@ public static class Scenes
 		GameObject help = pa.mg_HelpObj = Obj("HelpPage", hud, false);
 		Btn("HelpcloseBtn", help, clicks);
 		pa.mg_ConnectingPage = Obj("ConnectingPage", hud, false);
-		Txt("ConnectingText", pa.mg_ConnectingPage, "Connecting...");
 		GameObject pause = pa.PausePage = Obj("PausePage", hud, false);
 		Btn("closeBtnPause", pause, clicks);
 		Btn("Home_btn", pause, clicks);
@@ -591,7 +587,6 @@ public static class Scenes
 		Btn("StopDrag", legend, o => gp.StopDrag());
 		Btn("closeBtnPause", legend, clicks);
 		GameObject lc = pa.LevelCompletePage = Obj("LevelCompletePage", hud, false);
-		Txt("LevelCompleteText", lc, "Level Complete");
 		Btn("Home_btn", lc, clicks);
 		Btn("Retry", lc, o => pa.RetryLevel());
 		Btn("FBShare", lc, o => pa.Call_FBShare());

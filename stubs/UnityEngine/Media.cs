@@ -113,6 +113,5 @@ namespace UnityEngine
 	public class GUITexture : GUIElement
 	{
 		public Texture texture;
-		public Color color;
 	}
 }

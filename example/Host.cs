@@ -80,7 +80,7 @@ public static class Host
 					Input.SetKey(key, w[0] == "key");
 				World.Step(Frame);
 				break;
-			case "axis": Input.SetAxis(arg, float.Parse(w[2], CultureInfo.InvariantCulture)); World.Step(Frame); break;
+			case "axis": Input.SetAxis(string.Join(" ", w, 1, w.Length - 2), float.Parse(w[w.Length - 1], CultureInfo.InvariantCulture)); World.Step(Frame); break;
 			case "mouse": Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0); World.Step(Frame); break;
 			case "mousedown": case "mouseup": Input.SetMouseButton(int.Parse(arg), w[0] == "mousedown"); World.Step(Frame); break;
 			case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;

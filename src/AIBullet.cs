@@ -11,6 +11,10 @@ public class AIBullet : DinoCollider
     public Transform Trans;
     public bool _islookat=false;
 
+	// A bullet leaves DinoCollider.myScript to the player dino's collider.
+	void Awake()
+	{
+	}
 
 
 

@@ -184,6 +184,7 @@ public class DinoController : MonoBehaviour
 			}
 		}
 		if (CrossPlatformInput.GetButtonDown ("Jump")) {
+			JumpUp ();
 			Is_Jump = true;
 		}
 

@@ -27,6 +27,7 @@ public class LevelInfo : MonoBehaviour {
 
 						Debug.Log ("---- LC");
 					GameManager._instance.m_GameState = GameManager.e_GameState.LC;
+					DinoCollider.Is_LeveComplete = true;
 						PlayArea.mYScript.Invoke ("LevelUpPopup", 2);
 				}
 

@@ -78,9 +78,10 @@ public class PlayArea : MonoBehaviour
 
 	void Start ()
 	{
-		// Static fields keep their values across scene loads, so this flag is reset at the start
-		// of each match.
+		// Static fields keep their values across scene loads, so these flags are reset at the
+		// start of each match.
 		IsIn_missionComplete = false;
+		DinoCollider.Is_LeveComplete = false;
 		gameMode = PlayerPrefs.GetInt (MyGameprefs.GameMode);
 
 		// Mode 1 has no target counter, so its label is blanked.
@@ -190,7 +191,6 @@ public class PlayArea : MonoBehaviour
 	public void MissionUpPopup ()
 	{
 		Sound_LevelComp2.GetComponent<AudioSource> ().Play ();
-		DinoCollider.Is_LeveComplete = false;
 		MissionCompletePage.SetActive (true);
 	}
 
@@ -236,8 +236,8 @@ public class PlayArea : MonoBehaviour
 	public void makeFailForce ()
 	{
 		// Is_LevelFail is set before LevelFailIn runs, so a second health-based failure is
-		// ignored.
-		if (!GameTimerHandler.myScript.Is_LevelFail)
+		// ignored, as is one after the level is won.
+		if (!GameTimerHandler.myScript.Is_LevelFail && !DinoCollider.Is_LeveComplete)
 		{
 			Debug.Log ("----- Health BAsed");
 			GameTimerHandler.myScript.Is_LevelFail = true;

@@ -189,10 +189,13 @@ public class AmbientTests : Play
 		Input.SetMouseButton(0, true);
 		Wait(Host.Frame);
 		Input.SetMouseButton(0, false);
-		Wait(Host.Frame);
+		Wait(0.2f);
+		Assert.True(Dc.transform.position.y > 0.5f);
+		Wait(2);
+		Assert.Equal(0, Dc.transform.position.y);
 		Hold(KeyCode.Space, Host.Frame);
 		Wait(0.2f);
-		Assert.Equal(0, Dc.transform.position.y);
+		Assert.True(Dc.transform.position.y > 0.5f);
 	}
 
 	[Fact]

@@ -140,10 +140,12 @@ public class CombatTests : Play
 		DroneController drone = World.SceneObjects.Select(o => o.GetComponent<DroneController>()).First(d => d != null);
 		drone.Nextmission = new GameObject("NextMission");
 		drone.Nextmission.SetActive(false);
-		int score = DinoCollider.myScript.ScoreInGame;
+		Fire(0.2f);
+		int score = Dc.GetComponent<DinoCollider>().ScoreInGame;
 		for (int i = 0; i < 8; i++)
 			drone.ApplyDamage();
 		Assert.Equal(1, DinoCollider.Count_Drones);
+		Assert.Same(Dc.GetComponent<DinoCollider>(), DinoCollider.myScript);
 		Assert.Equal(score + 100, DinoCollider.myScript.ScoreInGame);
 		Assert.Equal(1, CityTaskScript.myScript.TargetCountDone);
 		Assert.Equal("Drones 1 / 1", GamePlayScript.mee.MissionsObj_ui[0].transform.GetChild(1).GetComponent<Text>().text);

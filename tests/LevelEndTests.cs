@@ -20,6 +20,7 @@ public class LevelEndTests : Play
 	public void G7_KillingTheTargetWinsTheLevelUnlocksTheNextAndPaysTheReward()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 100);
+		PlayerPrefs.SetInt(MyGameprefs.LevelScore, 70);
 		Started(1);
 		for (int i = 0; i < 2; i++)
 		{
@@ -33,6 +34,19 @@ public class LevelEndTests : Play
 		Assert.True(Pa.LevelCompletePage.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt(MyGameprefs.UnLckLevels1));
 		Assert.Equal(400, PlayerPrefs.GetInt(MyGameprefs.Coinns));
+		Assert.Equal(70, PlayerPrefs.GetInt(MyGameprefs.TotalScore));
+		Click("makeFailForce");
+		Wait(120);
+		Assert.False(Active("PopUpLevelFail"));
+		Assert.False(Pa.LevelFailPage.activeSelf);
+		Assert.True(Pa.LevelCompletePage.activeSelf);
+		Assert.Equal(400, PlayerPrefs.GetInt(MyGameprefs.Coinns));
+		Assert.Equal(70, PlayerPrefs.GetInt(MyGameprefs.TotalScore));
+		Click("Retry");
+		Wait(4);
+		Pa.Is_GameStarted = true;
+		Wait(2.5f);
+		Assert.False(Pa.LevelCompletePage.activeSelf);
 	}
 
 	[Fact]

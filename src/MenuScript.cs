@@ -297,8 +297,8 @@ ButtonSound();
 		if (_Obj.name == "Store_btn") {
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1,"time",0.5f,"onupdatetarget", gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutQuad)); 
 			_Obj.transform.parent.gameObject.SetActive (false);
-			// From the no-cash popup the page under it is hidden instead of pushing the popup, so
-			// Back skips the popup.
+			// From the no-cash popup the page under it, the dino page, is hidden and pushed instead
+			// of the popup, so Back skips the popup.
 			if(_Obj.transform.parent.name!="NoCashPop")
 			{
 		lastPage_opened.Add (_Obj.transform.parent.gameObject);
@@ -306,7 +306,8 @@ ButtonSound();
 			else
 			{
 				Debug.Log(lastPage_opened.Count+" count ");
-				lastPage_opened[lastPage_opened.Count -1].gameObject.SetActive(false);
+				Upgrade_Ui.SetActive(false);
+				lastPage_opened.Add(Upgrade_Ui);
 			}
 		StoreIn ();
 	}

@@ -29,6 +29,7 @@ public static class MyGameprefs
 	public const string LevelScore = "LevelScore";
 	public const string TotalScore = "TotalScore";
 	public const string SelectedDino = "SelectedDino";
+	public const string ShieldCount = "ShieldCount";
 
 	// Levels shown in the forest and in the snow; every other level is in the desert.
 	public static int[] _iForestLevels = { 1, 4, 7, 10, 13 };
@@ -36,5 +37,9 @@ public static class MyGameprefs
 
 	// 1 once the flamethrower is bought; nothing in the game sets it.
 	public static int _iFlamerOwned;
-	public static int _iShieldCount;
+	// Kept in PlayerPrefs, as the coins that pay for the shields are.
+	public static int _iShieldCount {
+		get { return PlayerPrefs.GetInt (ShieldCount); }
+		set { PlayerPrefs.SetInt (ShieldCount, value); }
+	}
 }

@@ -16,6 +16,11 @@ public class UpgardePage : MonoBehaviour {
 		ShownDino = PlayerPrefs.GetInt (MyGameprefs.SelectedDino);
 	}
 
+	void Start () {
+		// The page opens on the chosen dino.
+		MenuScript.myScript.DinoSelection (ShownDino);
+	}
+
 	public void PrevDino () {
 		ShownDino = (ShownDino + MenuScript.myScript.Dinosaurs.Length - 1) % MenuScript.myScript.Dinosaurs.Length;
 		MenuScript.myScript.DinoSelection (ShownDino);

@@ -55,6 +55,13 @@ public class MenuTests : Play
 		MenuClick("Store_btn");
 		Assert.True(Ms.Store_Ui.activeSelf);
 		Assert.False(Ms.Nocash_Ui.activeSelf);
+		Assert.False(Ms.Upgrade_Ui.activeSelf);
+		MenuClick("Back_btn");
+		Assert.True(Ms.Upgrade_Ui.activeSelf);
+		Assert.False(Ms.Store_Ui.activeSelf);
+		MenuClick("Back_btn");
+		Assert.True(Ms.Menu_Ui.activeSelf);
+		Assert.False(Ms.Upgrade_Ui.activeSelf);
 		StartMenu();
 		MenuClick("ls_selection");
 		Assert.True(Ms.LevelSelection_Ui.activeSelf);
@@ -95,6 +102,19 @@ public class MenuTests : Play
 		Assert.Equal("Ingame_BK", Application.loadedLevelName);
 		Assert.Same(DinoController.myScript.MyDino[1].GetComponent<Dino_Obj>(), DinoController.myScript.MainDino_player);
 		Assert.True(DinoController.myScript.MyDino[1].activeSelf);
+	}
+
+	[Fact]
+	public void TheDinoPageOpensOnTheChosenDinoAndStepsFromIt()
+	{
+		PlayerPrefs.SetInt(MyGameprefs.SelectedDino, 3);
+		StartMenu();
+		MenuClick("MenuPlay");
+		Assert.True(Ms.Dinosaurs[3].activeSelf);
+		Assert.False(Ms.Dinosaurs[0].activeSelf);
+		MenuClick("NextDino");
+		Assert.True(Ms.Dinosaurs[4].activeSelf);
+		Assert.False(Ms.Dinosaurs[3].activeSelf);
 	}
 
 	[Fact]
@@ -172,14 +192,16 @@ public class MenuTests : Play
 	public void M5_ShieldsAreBoughtWithCoinsOrShowNoCash()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 600);
+		PlayerPrefs.SetInt(MyGameprefs.ShieldCount, 1);
 		LevelPage();
-		Click("BuyShield");
-		Assert.Equal(1, MyGameprefs._iShieldCount);
-		Assert.Equal(100, PlayerPrefs.GetInt(MyGameprefs.Coinns));
 		Assert.Equal(" 1", Txt("Shields"));
 		Click("BuyShield");
+		Assert.Equal(2, PlayerPrefs.GetInt(MyGameprefs.ShieldCount));
+		Assert.Equal(100, PlayerPrefs.GetInt(MyGameprefs.Coinns));
+		Assert.Equal(" 2", Txt("Shields"));
+		Click("BuyShield");
 		Wait(0.3f);
-		Assert.Equal(1, MyGameprefs._iShieldCount);
+		Assert.Equal(2, MyGameprefs._iShieldCount);
 		Assert.Equal(1, Obj("NoCashShield").transform.localScale.x, 2);
 		Wait(1.2f);
 		Assert.Equal(0, Obj("NoCashShield").transform.localScale.x, 2);

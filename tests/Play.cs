@@ -15,7 +15,6 @@ public abstract class Play : IDisposable
 	protected Play()
 	{
 		MenuScript.ComingForLevels = false;
-		MyGameprefs._iShieldCount = 0;
 		MyGameprefs._iFlamerOwned = 0;
 		Sound_RS.Sound = false;
 		World.Reset();

@@ -211,12 +211,14 @@ public static class Scenes
 			Obj("Label", Btn("Level" + i, lh.mg_LvlObj, o => lh.Select_Level(n))).AddComponent<Text>();
 		}
 		lh.spr_LockStatus = new[] { new Sprite { name = "Locked" }, new Sprite { name = "Unlocked" } };
+		foreach (Transform t in lh.mg_LvlObj.transform)
+			t.GetComponent<Image>().sprite = lh.spr_LockStatus[0];
 		lh._ScrollBar = Obj("LevelScrollbar", list).AddComponent<Scrollbar>();
 		lh.Text_TotalCoins = Txt("LevelCoins", list);
 		lh.Text_ShieldCount = Txt("Shields", list);
 		lh.mi_ShieldCost = 500;
 		lh.mg_Nocash = Obj("NoCashShield", list);
-		lh.mg_Nocash.transform.localScale = Vector3.zero;
+		lh.mg_Nocash.transform.localScale = new Vector3(0, 1, 1);
 		lh.mg_Shield = Obj("Shield", list);
 		Btn("BuyShield", list, o => lh.BuyShield());
 		LevelScroll ls = list.AddComponent<LevelScroll>();
@@ -234,9 +236,10 @@ public static class Scenes
 		// Store: the purchases (unpaid here) and their highlight, and two drag strips.
 		StoreBtnHighlight hl = store.AddComponent<StoreBtnHighlight>();
 		string[] buys = { "UnlockAllLevels", "UnlockAllDinos", "NoAds", "UnlockAll" };
+		int[] items = { 2, 1, 3, 4 };
 		for (int i = 0; i < buys.Length; i++)
 		{
-			int item = i + 1;
+			int item = items[i];
 			hl.mlist_Btns.Add(Btn(buys[i], store, o => AdManager.instance.BuyItem(item, false)));
 		}
 		ms.mg_BtnUnlockAllLevels = new[] { hl.mlist_Btns[0] };
@@ -349,7 +352,8 @@ public static class Scenes
 	/// <summary>
 	/// Level n: its targets in a line ahead of the dino (+X), its animals in a ring far round it,
 	/// one of each other thing the dino can smash on a second line (+Z), and an armed enemy dino
-	/// ahead of the battle area's gun pick-up.
+	/// off the line from the battle area's entry to its gun pick-up. Level 1 also holds a drone far
+	/// ahead whose blast opens the next mission.
 	/// </summary>
 	static GameObject Level(int n)
 	{
@@ -363,10 +367,10 @@ public static class Scenes
 			if (kind == "Animals")
 			{
 				info._iLevelTargets = count;
-				info._iTotalAnimals = count + 2;
-				for (int i = 0; i < count + 2; i++)
+				info._iTotalAnimals = count + 3;
+				for (int i = 0; i < count + 3; i++)
 				{
-					float a = i * 2 * Mathf.PI / (count + 2);
+					float a = i * 2 * Mathf.PI / (count + 3);
 					Spawn(lvl, CreatEnemy.e_ObjType.Animal, 150 * Mathf.Cos(a), 0, 150 * Mathf.Sin(a));
 				}
 				continue;
@@ -408,7 +412,15 @@ public static class Scenes
 		Spawn(lvl, CreatEnemy.e_ObjType.Tanker, -40, 0, -40);
 		Spawn(lvl, CreatEnemy.e_ObjType.RocketLauncher, -50, 0, -50);
 		Spawn(lvl, CreatEnemy.e_ObjType.Drone, 0, 3, -120);
-		Spawn(lvl, CreatEnemy.e_ObjType.AttackDino, 55, 0, 300);
+		Spawn(lvl, CreatEnemy.e_ObjType.AttackDino, -10, 0, 350);
+		if (n == 1)
+		{
+			GameObject drone = Drone();
+			drone.transform.SetParent(lvl.transform, false);
+			drone.transform.localPosition = new Vector3(100, 3, 0);
+			drone.GetComponent<DroneController>().Nextmission = Obj("NextMission", lvl, false);
+			drone.SetActive(true);
+		}
 		return lvl;
 	}
 
@@ -481,7 +493,7 @@ public static class Scenes
 		cow.AddComponent<AnimalBehavior>().mf_MainHealth = 50;
 
 		// Cameras: the game camera (with the in-game UI script), the minimap and the pointer.
-		GameObject camGo = Obj("Main Camera");
+		GameObject camGo = Obj("Main Camera", dcGo);
 		camGo.tag = "MainCamera";
 		camGo.AddComponent<Camera>();
 		camGo.AddComponent<Animator>();
@@ -590,8 +602,8 @@ public static class Scenes
 		Btn("Home_btn", lc, clicks);
 		Btn("Retry", lc, o => pa.RetryLevel());
 		Btn("FBShare", lc, o => pa.Call_FBShare());
-		pa.mg_BtnUnlockAllLevels = Btn("UnlockAllLevels", lc, o => AdManager.instance.BuyItem(1, false));
-		pa.mg_BtnUnlockAllUpgrades = Btn("UnlockAllDinos", lc, o => AdManager.instance.BuyItem(2, false));
+		pa.mg_BtnUnlockAllLevels = Btn("UnlockAllLevels", lc, o => AdManager.instance.BuyItem(2, false));
+		pa.mg_BtnUnlockAllUpgrades = Btn("UnlockAllDinos", lc, o => AdManager.instance.BuyItem(1, false));
 		GameObject lf = pa.LevelFailPage = Obj("LevelFailPage", hud, false);
 		pa.Text_WinStatus = Txt("WinStatus", lf);
 		Btn("Home_btn", lf, clicks);

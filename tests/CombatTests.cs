@@ -44,7 +44,7 @@ public class CombatTests : Play
 		Assert.Equal(new Vector3(0, 0, 300), Dc.transform.position);
 		GameObject pickup = Dc.mg_TakeGunObj;
 		Assert.True(pickup.activeSelf);
-		Hold(KeyCode.UpArrow, 2);
+		Hold(KeyCode.UpArrow, 1);
 		Assert.False(pickup.activeSelf);
 		Assert.False(pickup.GetComponent<CheckMapobject>().Iconobj.activeSelf);
 		Assert.Equal("Took", pickup.transform.GetChild(1).name);
@@ -57,6 +57,15 @@ public class CombatTests : Play
 		Assert.True(Active("FireBtn"));
 		Assert.True(Active("AttackBtn"));
 		Assert.True(Active("ShootingHelp"));
+	}
+
+	[Fact]
+	public void TheArmedEnemyDinosShotsLeaveTheGunPickUpToThePlayer()
+	{
+		AnimalAt(0, 150);
+		Click("EnterBattle");
+		Wait(4);
+		Assert.True(Dc.mg_TakeGunObj.activeSelf);
 	}
 
 	[Fact]
@@ -76,7 +85,7 @@ public class CombatTests : Play
 		Assert.False(a.m_Agent.enabled);
 		Assert.Equal(1, Info._iTargetDoneCount);
 		Assert.Equal("Targets : 1 / 2", Txt("TargetCount"));
-		Assert.Equal("Alive : 3", Txt("AliveCount"));
+		Assert.Equal("Alive : 4", Txt("AliveCount"));
 		Wait(7);
 		Assert.True(a == null);
 		AttackDino far = Info.mlist_Animals[0];
@@ -99,7 +108,7 @@ public class CombatTests : Play
 		b.ApplyDamage(200);
 		Assert.Equal(1, Info._iTargetDoneCount);
 		Assert.Equal(-2, Info._iAliveCount);
-		Assert.Equal(2, Info.mlist_Animals.Count);
+		Assert.Equal(3, Info.mlist_Animals.Count);
 	}
 
 	[Fact]
@@ -137,13 +146,11 @@ public class CombatTests : Play
 		AnimalAt(0, 150);
 		CityTaskScript.myScript.Count_Drones = 1;
 		CityTaskScript.myScript.TickObj_Drone = GamePlayScript.mee.MissionsObj_ui[0].gameObject;
-		DroneController drone = World.SceneObjects.Select(o => o.GetComponent<DroneController>()).First(d => d != null);
-		drone.Nextmission = new GameObject("NextMission");
-		drone.Nextmission.SetActive(false);
-		Fire(0.2f);
+		DroneController drone = World.SceneObjects.Select(o => o.GetComponent<DroneController>()).First(d => d != null && d.Nextmission != null);
+		Assert.False(drone.Nextmission.activeSelf);
+		Wait(0.6f);
 		int score = Dc.GetComponent<DinoCollider>().ScoreInGame;
-		for (int i = 0; i < 8; i++)
-			drone.ApplyDamage();
+		Fire(1);
 		Assert.Equal(1, DinoCollider.Count_Drones);
 		Assert.Same(Dc.GetComponent<DinoCollider>(), DinoCollider.myScript);
 		Assert.Equal(score + 100, DinoCollider.myScript.ScoreInGame);

@@ -16,8 +16,8 @@ public class GameSetupTests : Play
 		Assert.Equal("Level1(Clone)", Dc.MyDinoPlaces.transform.GetChild(0).name);
 		Assert.Same(Dc.levelObj.GetComponent<LevelInfo>(), GameManager._instance.scr_LevelInfo);
 		Assert.Equal(Dc.MainDino_player.CamPos[0].transform.position, GameManager._instance.ObjCam.transform.position);
-		Assert.Equal(4, GameManager._instance.scr_LevelInfo.mlist_Animals.Count);
-		Assert.Equal("Alive : 4", Txt("AliveCount"));
+		Assert.Equal(5, GameManager._instance.scr_LevelInfo.mlist_Animals.Count);
+		Assert.Equal("Alive : 5", Txt("AliveCount"));
 		Assert.True(PlayArea.mYScript.mg_HelpObj.activeSelf);
 		Assert.True(GamePlayScript.mee.NewPrelevelTask.activeSelf);
 		Assert.Equal("Complete the Targets with in  <color=#FF0000FF> 02 : 00</color> minutes", Txt("MissionTime"));
@@ -73,18 +73,18 @@ public class GameSetupTests : Play
 		StartGame(2);
 		Input.SetKey(KeyCode.UpArrow, true);
 		Wait(1);
-		Assert.InRange(Dc.transform.position.x, 8, 10);
+		Assert.InRange(Dc.transform.position.x, 23, 25);
 		Assert.Equal("RunNew", Dc.m_ANim.playing);
 		Assert.True(Dc.Sound_FootStep.GetComponent<AudioSource>().isPlaying);
 		Input.SetKey(KeyCode.UpArrow, false);
 		Wait(0.5f);
 		Assert.Equal("IdleNew", Dc.m_ANim.playing);
 		Hold(KeyCode.DownArrow, 1);
-		Assert.InRange(Dc.transform.position.x, 3, 5);
+		Assert.InRange(Dc.transform.position.x, 18, 20);
 		Input.SetAxis("Vertical", 0.5f);
 		Input.SetAxis("Horizontal", 0.5f);
 		Wait(1);
-		Assert.True(Dc.transform.position.x > 10);
+		Assert.True(Dc.transform.position.x > 25);
 		Assert.InRange(Dc.transform.eulerAngles.y, 29, 31);
 		Input.SetAxis("Horizontal", 0);
 		Input.SetAxis("Vertical", 0.9f);
@@ -109,6 +109,11 @@ public class GameSetupTests : Play
 		Assert.Equal("Attack", Dc.m_ANim.playing);
 		Wait(0.5f);
 		Assert.Equal("IdleNew", Dc.m_ANim.playing);
+		Input.SetKey(KeyCode.LeftArrow, true);
+		Hold(KeyCode.UpArrow, 1);
+		Input.SetKey(KeyCode.LeftArrow, false);
+		Assert.InRange(Dc.transform.eulerAngles.y, 327, 329);
+		Assert.True(Vector3.Distance(Dc.MainDino_player.CamPos[0].transform.position, GameManager._instance.ObjCam.transform.position) < 0.01f);
 	}
 
 	static void Press(string name) { Assert.True(Host.Click(name)); }
@@ -121,7 +126,7 @@ public class GameSetupTests : Play
 		Wait(1);
 		GameObject[] trees = World.SceneObjects.Where(o => o.tag == "Tree_Palm").ToArray();
 		Assert.Equal(3, trees.Length);
-		Hold(KeyCode.UpArrow, 1.5f);
+		Hold(KeyCode.UpArrow, 0.6f);
 		Assert.Equal("Damage   5", Txt("Score"));
 		Assert.Equal(2, World.SceneObjects.Count(o => o.name == "ScoreUp(Clone)" && o.GetComponent<Text>().text == "+5"));
 		Assert.Equal("Trees 1 / 2", Obj("Mission1").transform.GetChild(1).GetComponent<Text>().text);

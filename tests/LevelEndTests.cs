@@ -84,18 +84,18 @@ public class LevelEndTests : Play
 	{
 		StartGame(2);
 		Wait(4 + 19);
-		Assert.Equal(7, Info.mlist_Animals.Count);
+		Assert.Equal(8, Info.mlist_Animals.Count);
 		Wait(1.5f);
-		Assert.Equal(6, Info.mlist_Animals.Count);
-		Assert.Equal(6, Info._iTotalAnimals);
-		Assert.Equal("Alive : 6", Txt("AliveCount"));
+		Assert.Equal(7, Info.mlist_Animals.Count);
+		Assert.Equal(7, Info._iTotalAnimals);
+		Assert.Equal("Alive : 7", Txt("AliveCount"));
 		Assert.Matches("^(Rex|Spike|Blue|Tank) Killed (Rex|Spike|Blue|Tank)$", Txt("RandName"));
 		Wait(0.5f);
 		Assert.Equal(1, Pa.mg_RemoveEffect.transform.localScale.x, 2);
 		Wait(1.5f);
 		Assert.Equal(0, Pa.mg_RemoveEffect.transform.localScale.x, 2);
 		Hold(KeyCode.R, Host.Frame);
-		Assert.Equal(5, Info._iTotalAnimals);
+		Assert.Equal(6, Info._iTotalAnimals);
 		Wait(40);
 		Assert.Equal(4, Info._iTotalAnimals);
 		Assert.Equal(GameManager.e_GameState.LF, GameManager._instance.m_GameState);
@@ -105,7 +105,7 @@ public class LevelEndTests : Play
 	public void TooFewAnimalsLeftForTheTargetFailsTheLevel()
 	{
 		Started(1);
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 			Hold(KeyCode.R, Host.Frame);
 		Assert.Equal(GameManager.e_GameState.GamePlay, GameManager._instance.m_GameState);
 		Hold(KeyCode.R, Host.Frame);
@@ -113,6 +113,19 @@ public class LevelEndTests : Play
 		Wait(2);
 		Assert.True(Pa.LevelFailPage.activeSelf);
 		Assert.Equal(" OPPONENT WON THE MATCH ", Txt("WinStatus"));
+	}
+
+	[Fact]
+	public void LevelOnesClockRunsOutBeforeItsAnimalsAreTaken()
+	{
+		StartGame(1);
+		Click("closeBtn");
+		Click("HelpcloseBtn");
+		Wait(4 + 120.5f);
+		Assert.Equal("Watch Video to Get Time", Txt("FailMsg"));
+		Assert.Equal(GameManager.e_GameState.GamePlay, GameManager._instance.m_GameState);
+		Click("WatchVideo");
+		Assert.InRange(Clock.mf_LevelCompleteTimer, 59, 60);
 	}
 
 	[Fact]

@@ -143,7 +143,7 @@ public class MenuTests : Play
 		Assert.Equal(0.333f, Obj("LevelScrollbar").GetComponent<Scrollbar>().value, 3);
 		LevelSelectionHandler list = LevelSelectionHandler._instance;
 		Assert.Equal("Unlocked", list.mlist_Lvlimg[4].sprite.name);
-		Assert.Null(list.mlist_Lvlimg[5].sprite);
+		Assert.Equal("Locked", list.mlist_Lvlimg[5].sprite.name);
 		MenuClick("NextLevel");
 		Assert.Equal("LEVEL 6", Txt("LevelNum"));
 		MenuClick("prevLevel");
@@ -202,7 +202,7 @@ public class MenuTests : Play
 		Click("BuyShield");
 		Wait(0.3f);
 		Assert.Equal(2, MyGameprefs._iShieldCount);
-		Assert.Equal(1, Obj("NoCashShield").transform.localScale.x, 2);
+		Assert.Equal(new Vector3(1, 1, 1), Obj("NoCashShield").transform.localScale);
 		Wait(1.2f);
 		Assert.Equal(0, Obj("NoCashShield").transform.localScale.x, 2);
 	}
@@ -256,6 +256,7 @@ public class MenuTests : Play
 		MenuClick("Store_btn");
 		StoreBtnHighlight hl = Ms.Store_Ui.GetComponent<StoreBtnHighlight>();
 		Assert.Contains(hl.mlist_Btns, b => b.transform.localScale.x > 1.01f);
+		Assert.Contains("BuyItem 2: unpaid", Log(() => Click("UnlockAllLevels")));
 		MenuClick("Back_btn");
 		Assert.All(hl.mlist_Btns, b => Assert.Equal(1, b.transform.localScale.x));
 		Wait(0.5f);

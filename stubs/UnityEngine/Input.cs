@@ -62,7 +62,19 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return frameKeysDown.Contains(key); }
 		public static bool anyKey { get { return held.Count > 0 || buttons[0] || buttons[1] || buttons[2]; } }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
+		/// <summary>The host's value; while it has set none (or 0), Horizontal and Vertical read the arrow keys and A/D, W/S, as Unity's default input settings do.</summary>
+		public static float GetAxis(string name)
+		{
+			float v;
+			if (axes.TryGetValue(name, out v) && v != 0)
+				return v;
+			if (name == "Horizontal")
+				return Pair(KeyCode.RightArrow, KeyCode.D) - Pair(KeyCode.LeftArrow, KeyCode.A);
+			if (name == "Vertical")
+				return Pair(KeyCode.UpArrow, KeyCode.W) - Pair(KeyCode.DownArrow, KeyCode.S);
+			return 0;
+		}
+		static float Pair(KeyCode a, KeyCode b) { return held.Contains(a) || held.Contains(b) ? 1 : 0; }
 		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return frameDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return frameUp[button]; }

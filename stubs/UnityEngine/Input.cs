@@ -62,7 +62,10 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return frameKeysDown.Contains(key); }
 		public static bool anyKey { get { return held.Count > 0 || buttons[0] || buttons[1] || buttons[2]; } }
-		/// <summary>The host's value; while it has set none (or 0), Horizontal and Vertical read the arrow keys and A/D, W/S, as Unity's default input settings do.</summary>
+		/// <summary>
+		/// The host's value; while it has set none (or 0), Horizontal and Vertical read the arrow
+		/// keys and A/D, W/S, as Unity's default input settings do.
+		/// </summary>
 		public static float GetAxis(string name)
 		{
 			float v;

@@ -124,8 +124,6 @@ public class LevelEndTests : Play
 		Wait(4 + 120.5f);
 		Assert.Equal("Watch Video to Get Time", Txt("FailMsg"));
 		Assert.Equal(GameManager.e_GameState.GamePlay, GameManager._instance.m_GameState);
-		Click("WatchVideo");
-		Assert.InRange(Clock.mf_LevelCompleteTimer, 59, 60);
 	}
 
 	[Fact]

@@ -453,7 +453,7 @@ public static class Scenes
 			Dino_Obj o = d.AddComponent<Dino_Obj>();
 			o.MakeDamage = 20;
 			o.CamPos = new[] { Obj("CamPos1", d, true, -25, 12, 0), Obj("CamPos2", d, true, 0, 40, 0), Obj("CamPos3", d, true, -8, 6, 0) };
-			o.TargetPoint = Obj("TargetPoint", d, true, 40, 2, 0);
+			o.TargetPoint = Obj("TargetPoint", d, true, 250, 2, 0);
 			GameObject guns = Obj("Guns", d, false);
 			o.mg_Guns = new[] { guns };
 			o.ShootPoint = new[] { Obj("Gun1", guns, true, 1.5f, 2, 1).AddComponent<BulletGenrator>(), Obj("Gun2", guns, true, 1.5f, 2, -1).AddComponent<BulletGenrator>() };
@@ -480,7 +480,7 @@ public static class Scenes
 		dc.mt_BattlePos = Obj("BattlePos", null, true, 0, 0, 300).transform;
 		dc.mg_TakeGunObj = Obj("GunPickup", null, false, 20, 0, 300);
 		CheckMapobject map = dc.mg_TakeGunObj.AddComponent<CheckMapobject>();
-		map.Iconobj = Obj("GunIcon");
+		map.Iconobj = Obj("GunIcon", dc.mg_TakeGunObj);
 		map.mg_Smoke = Obj("Smoke", dc.mg_TakeGunObj);
 		Col(Obj("TakeGuns", dc.mg_TakeGunObj), 2, true);
 		GameObject lamp = Obj("Lamp", dc._gEnvironment, true, 5, 8, 5);

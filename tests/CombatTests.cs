@@ -128,7 +128,7 @@ public class CombatTests : Play
 		Assert.False(drone.mlist_Obj[0].isKinematic);
 		drone.transform.position = new Vector3(0, 3, -1000);
 		Wait(2);
-		GameObject robot = ((GameObject)Object.Instantiate(Resources.Load("Robot_1"), new Vector3(30, 0, 0), Quaternion.identity));
+		GameObject robot = ((GameObject)Object.Instantiate(Resources.Load("Robot_1"), new Vector3(60, 0, 0), Quaternion.identity));
 		Fire(1);
 		Assert.True(robot.GetComponent<Robot_AI>().Health <= 0);
 		Assert.Contains("Die", robot.GetComponent<Animator>().Triggers);

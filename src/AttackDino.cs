@@ -228,6 +228,14 @@ public class AttackDino : MonoBehaviour
 				} 
 				else 
 				{
+					// Leaving range undoes the stop at arrival and ends that path, so the wander
+					// below takes over.
+					if (_isReached) 
+					{
+						_isReached = false;
+						m_Agent.Resume ();
+						m_Agent.SetDestination (transform.position);
+					}
 					// Queued every frame while out of range. GotoPos acts only when the current
 					// path is nearly done, so the extra calls do nothing.
 					Invoke("GotoPos", 0.5f);

@@ -41,6 +41,7 @@ public class BulletType : MonoBehaviour {
 
     public void StartShooting() {
         CanShoot = true;
+        StopCoroutine("Shootwithloop");
         StartCoroutine("Shootwithloop");
         CnControls.SimpleJoystick.Isdraging = true;
     }
@@ -61,6 +62,7 @@ public class BulletType : MonoBehaviour {
     }
     public void StartShootFlame() {
         CanFlame = true;
+        StopCoroutine("ShootFlamewithloop");
         StartCoroutine("ShootFlamewithloop");
         CnControls.SimpleJoystick.Isdraging = true;
     }

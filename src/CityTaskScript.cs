@@ -235,7 +235,7 @@ public class CityTaskScript : MonoBehaviour {
 			GameTimerHandler.myScript.mf_LevelCompleteTimer = LevelTime;
 			Count_OilTankers = 6;
 			Count_Animals = 6;
-			TargetCount = 9;
+			TargetCount = Count_OilTankers+Count_Animals;
 			min = (Mathf.CeilToInt (LevelTime)) / 60;
 			sec = (Mathf.CeilToInt (LevelTime)) % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
@@ -300,7 +300,7 @@ public class CityTaskScript : MonoBehaviour {
 			Count_House = 5;
 			Count_Trees = 5;
 			Count_Animals = 10;
-			TargetCount = 23;
+			TargetCount = Count_House+Count_Trees+Count_Animals;
 			min = (Mathf.CeilToInt (LevelTime)) / 60;
 			sec = (Mathf.CeilToInt (LevelTime)) % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min

@@ -129,7 +129,7 @@ public class DinoController : MonoBehaviour
 			Forward_speed = CnControls.CnInputManager.GetAxis ("Vertical");
 			WalkForward ();
 			IsForward = true;
-			if (!Sound_FootStep.GetComponent<AudioSource> ().isPlaying) {
+			if (!Sound_FootStep.GetComponent<AudioSource> ().isPlaying && !IsInvoking ("FootStep")) {
 				Invoke ("FootStep", 0.1f);
 			}
 		}
@@ -338,11 +338,14 @@ public class DinoController : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// After a rewarded video this clears the fail flag and heals 50, clamped to max health; the
-	/// game state set to LF is left as it is.
+	/// After a rewarded video this clears the fail flag and heals 50, clamped to max health; a game
+	/// state set to LF goes back to GamePlay, so a later fail opens the pop-up again.
 	/// </summary>
 	public void Call_VideoSuccessEvent(){
 		GameTimerHandler.myScript.Is_LevelFail = false;
+		if (GameManager._instance.m_GameState == GameManager.e_GameState.LF) {
+			GameManager._instance.m_GameState = GameManager.e_GameState.GamePlay;
+		}
 		myScript.MainDino_player.DinoHealth += 50;
 		if (myScript.MainDino_player.DinoMainHealth <= myScript.MainDino_player.DinoHealth) {
 			myScript.MainDino_player.DinoHealth = myScript.MainDino_player.DinoMainHealth;

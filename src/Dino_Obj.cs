@@ -52,8 +52,8 @@ public class Dino_Obj : MonoBehaviour {
     public void Set_ShieldPower() {
         mg_ShieldEffect.SetActive(true);
         DinoController.myScript.Is_InShieldPower = true;
-        // The shield lasts 7 s. Each call schedules its own disable, and earlier pending ones stay
-        // scheduled.
+        // The shield lasts 7 s from the latest call; an earlier pending disable is dropped.
+        CancelInvoke("DisableShieldPower");
         Invoke("DisableShieldPower", 7);
     }
     void DisableShieldPower() {

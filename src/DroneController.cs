@@ -169,7 +169,7 @@ public class DroneController : MonoBehaviour {
 				DinoCollider.myScript.CheckDataObj(CityTaskScript.myScript.TickObj_Drone,  CityTaskScript.myScript.TickObj_Drone.transform.GetChild(1).GetComponent<Text>(), DinoCollider.Count_Drones, CityTaskScript.myScript.Count_Drones, DinoCollider.myScript.DronesData);
 			}
 			
-			mg_BlastEffect.SetActive(false);
+			mg_BlastEffect.SetActive(true);
 			
 		}
 		

@@ -131,6 +131,8 @@ public class FlyCamera : MonoBehaviour
             // world move along camera up both pan in screen space.
             target.Translate(Vector3.right * -Input.GetAxis("Mouse X") * panSpeed);
             target.Translate(transform.up * -Input.GetAxis("Mouse Y") * panSpeed, Space.World);
+            // The camera pans with its target.
+            targetPosition += (transform.right * -Input.GetAxis("Mouse X") + transform.up * -Input.GetAxis("Mouse Y")) * panSpeed;
         }
 
         // analog zoom
@@ -139,8 +141,9 @@ public class FlyCamera : MonoBehaviour
         desiredDistance = Mathf.Clamp(desiredDistance, minDistance, maxDistance);
         currentDistance = Mathf.Lerp(currentDistance, desiredDistance, Time.deltaTime * zoomDampening);
 
-        //set camera position
-        transform.position = position;
+        //set camera position: a zoom step moves it along its view by the change in distance
+        targetPosition += transform.forward * (distance - currentDistance);
+        distance = currentDistance;
 
         //	normal W,A,S,D viewport controls
         if (Input.GetKey(KeyCode.W))

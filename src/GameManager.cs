@@ -61,6 +61,8 @@ public class GameManager : MonoBehaviour
 						PlayArea.mYScript.UpdateTargetStatus ();
 				}
 		
+				// One chain only: an R key or a second start replaces the pending call.
+				CancelInvoke ("RemoveRandomAnimal");
 				Invoke ("RemoveRandomAnimal", Random.Range (35, 40));
 		
 				PlayArea.mYScript.Show_RemoveAnimalEffect ();

@@ -229,9 +229,8 @@ public void BUttonClick(GameObject _Obj)
 	Invoke ("MakeButtonsWork", 0.7f);
 ButtonSound();
 
-	// ls_selection matches both this branch and the DinoPlay branch, so one click pushes two pages
-	// and runs both transitions.
-	if (_Obj.name == "MenuPlay" || _Obj.name == "ls_selection") {
+	// ls_selection takes the DinoPlay branch below, straight to the level page.
+	if (_Obj.name == "MenuPlay") {
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1,"time",0.5f,"onupdatetarget", gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutQuad)); 
 		_Obj.transform.parent.gameObject.SetActive (false);
 		Sound_Menu.Stop ();

@@ -29,7 +29,7 @@ public bool Is_MoveBack;
 	
 	void BackwardMove()
 	{
-		transform.Translate(Vector3.back * Time.deltaTime*2);
+		transform.Translate(Vector3.forward * Time.deltaTime*2);
 	}
 	void ONForward()
 	{
@@ -39,9 +39,9 @@ public bool Is_MoveBack;
 	}
 	void ONBack()
 	{
-		// Negates the Y angle at each turn, e.g. 90 becomes -90, so the model faces its new
-		// walking direction.
-		transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y * -1, transform.localEulerAngles.z);
+		// Turns round at each back phase, e.g. 90 becomes 270, so the model faces its new
+		// walking direction and walks back the way it came.
+		transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y + 180, transform.localEulerAngles.z);
 		Is_MoveFront=false;
 		Is_MoveBack=true;
 		Invoke("ONForward",10f);

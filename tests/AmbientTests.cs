@@ -17,7 +17,7 @@ public class AmbientTests : Play
 		Assert.InRange(man.transform.position.x, 59, 61);
 		Wait(10);
 		Assert.Equal(270, man.transform.localEulerAngles.y, 1);
-		Assert.InRange(man.transform.position.x, 79, 81);
+		Assert.InRange(man.transform.position.x, 39, 41);
 	}
 
 	[Fact]
@@ -151,18 +151,26 @@ public class AmbientTests : Play
 		Wait(Host.Frame);
 		Assert.Equal(5, Field(cam, "currentDistance"), 3);
 		Hold(KeyCode.W, 1);
-		Assert.Equal(3.6f, go.transform.position.z, 2);
+		Assert.InRange(go.transform.position.z, 5.9f, 6);
 		Input.SetMouseButton(1, true);
 		Wait(1);
 		Assert.False(Cursor.visible);
 		Assert.Equal(180, go.transform.eulerAngles.y, 0);
 		Input.SetMouseButton(1, false);
+		Vector3 p = go.transform.position;
 		Input.SetAxis("Mouse ScrollWheel", 1);
 		Wait(1);
 		Assert.Equal(0.6f, Field(cam, "desiredDistance"), 3);
+		Assert.Equal(5 - Field(cam, "currentDistance"), Vector3.Dot(go.transform.position - p, go.transform.forward), 1);
 		Input.SetAxis("Mouse ScrollWheel", -1);
 		Wait(1);
 		Assert.Equal(20, Field(cam, "desiredDistance"), 3);
+		Input.SetAxis("Mouse ScrollWheel", 0);
+		p = go.transform.position;
+		Input.SetMouseButton(2, true);
+		Input.SetAxis("Mouse X", 1);
+		Wait(1);
+		Assert.InRange(Vector3.Dot(go.transform.position - p, go.transform.right), -9.1f, -8.5f);
 	}
 
 	[Fact]

@@ -39,7 +39,9 @@ public class GameSetupTests : Play
 
 	[Theory]
 	[InlineData(1, "02 : 00", 4, "Tree,Animal")]
+	[InlineData(3, "02 : 20", 12, "OilTanker,Animal")]
 	[InlineData(5, "02 : 20", 17, "Robot,Animal,Container")]
+	[InlineData(6, "03 : 00", 20, "House,Tree,Animal")]
 	[InlineData(12, "04 : 10", 30, "House,Tree,Robot,Animal")]
 	public void AssignTaskSetsTimeTargetsSpritesAndTickSlots(int level, string time, int targets, string sprites)
 	{

@@ -97,6 +97,8 @@ public class LevelEndTests : Play
 		Hold(KeyCode.R, Host.Frame);
 		Assert.Equal(6, Info._iTotalAnimals);
 		Wait(40);
+		Assert.Equal(5, Info._iTotalAnimals);
+		Hold(KeyCode.R, Host.Frame);
 		Assert.Equal(4, Info._iTotalAnimals);
 		Assert.Equal(GameManager.e_GameState.LF, GameManager._instance.m_GameState);
 	}

@@ -65,6 +65,11 @@ public class MenuTests : Play
 		StartMenu();
 		MenuClick("ls_selection");
 		Assert.True(Ms.LevelSelection_Ui.activeSelf);
+		Assert.False(Ms.Upgrade_Ui.activeSelf);
+		Assert.Equal(new[] { Ms.Menu_Ui }, Ms.lastPage_opened);
+		MenuClick("Back_btn");
+		Assert.True(Ms.Menu_Ui.activeSelf);
+		Assert.False(Ms.LevelSelection_Ui.activeSelf);
 		MenuClick("Store_btn");
 		Assert.True(Ms.Store_Ui.activeSelf);
 	}

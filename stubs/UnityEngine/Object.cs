@@ -170,11 +170,14 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			World.timers.Add(new World.Timer { owner = this, due = Time.time + time, repeat = repeatRate, call = () => World.Call(this, methodName, null, true) });
+			World.timers.Add(new World.Timer { owner = this, name = methodName, due = Time.time + time, repeat = repeatRate, call = () => World.Call(this, methodName, null, true) });
 		}
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public void CancelInvoke(string methodName) { World.timers.RemoveAll(t => t.owner == this && t.name == methodName); }
+		public bool IsInvoking(string methodName) { return World.timers.Exists(t => t.owner == this && t.name == methodName); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+		Coroutine StartCoroutine(IEnumerator routine, string methodName)
 		{
-			World.Routine r = new World.Routine { owner = this };
+			World.Routine r = new World.Routine { owner = this, name = methodName };
 			r.stack.Push(routine);
 			World.routines.Add(r);
 			World.Resume(r);
@@ -182,8 +185,10 @@ namespace UnityEngine
 		}
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
-			return StartCoroutine((IEnumerator)World.Call(this, methodName, value, true));
+			return StartCoroutine((IEnumerator)World.Call(this, methodName, value, true), methodName);
 		}
+		/// <summary>Stops the coroutines that StartCoroutine started by this name.</summary>
+		public void StopCoroutine(string methodName) { World.routines.RemoveAll(r => r.owner == this && r.name == methodName); }
 	}
 
 	public enum Space { World, Self }

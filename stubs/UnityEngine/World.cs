@@ -10,8 +10,8 @@ namespace UnityEngine
 {
 	public static partial class World
 	{
-		internal class Timer { public Component owner; public double due; public float repeat; public Action call; }
-		internal class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public double due; public int frame; }
+		internal class Timer { public Component owner; public string name; public double due; public float repeat; public Action call; }
+		internal class Routine { public MonoBehaviour owner; public string name; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public double due; public int frame; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();

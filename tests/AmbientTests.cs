@@ -122,7 +122,7 @@ public class AmbientTests : Play
 	}
 
 	[Fact]
-	public void G11_CamerasMapIconsAndShake()
+	public void CamerasMapIconsAndShake()
 	{
 		StartGame(2);
 		Wait(0.5f);
@@ -143,7 +143,7 @@ public class AmbientTests : Play
 	static float Field(FlyCamera cam, string name) { return (float)typeof(FlyCamera).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cam); }
 
 	[Fact]
-	public void G11_AFlyCameraMovesTurnsAndZooms()
+	public void AFlyCameraMovesTurnsAndZooms()
 	{
 		GameObject go = new GameObject("FlyCam");
 		go.AddComponent<Camera>();
@@ -174,7 +174,7 @@ public class AmbientTests : Play
 	}
 
 	[Fact]
-	public void G11_OrbitPitchIsClampedToItsLimits()
+	public void OrbitPitchIsClampedToItsLimits()
 	{
 		GameObject go = new GameObject("FlyCam");
 		FlyCamera cam = go.AddComponent<FlyCamera>();
@@ -190,7 +190,7 @@ public class AmbientTests : Play
 	}
 
 	[Fact]
-	public void G13_TheJumpButtonReachesTheDino()
+	public void TheJumpButtonReachesTheDino()
 	{
 		StartGame(2);
 		Input.mousePosition = new Vector3(1150, 100, 0);
@@ -253,7 +253,7 @@ public class AmbientTests : Play
 	}
 
 	[Fact]
-	public void G14_AnAnswersEventGoesThroughTheJavaBridge()
+	public void AnAnswersEventGoesThroughTheJavaBridge()
 	{
 		AndroidJavaObject.Calls.Clear();
 		AnswersSharedInstanceJavaObject answers = new AnswersSharedInstanceJavaObject();

@@ -27,7 +27,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void G4_GunsArePickedUpAndBulletsAndFlameHurtEnemies()
+	public void GunsArePickedUpAndBulletsAndFlameHurtEnemies()
 	{
 		MyGameprefs._iFlamerOwned = 1;
 		AttackDino a = AnimalAt(30, 0);
@@ -77,7 +77,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void G5_AnEnemyDinoChasesAttacksShootsAndDiesAsAKill()
+	public void AnEnemyDinoChasesAttacksShootsAndDiesAsAKill()
 	{
 		AttackDino a = AnimalAt(55, 0);
 		Wait(2.5f);
@@ -127,7 +127,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void G6_DronesRobotsAndSoldiersGoDownUnderFire()
+	public void DronesRobotsAndSoldiersGoDownUnderFire()
 	{
 		AnimalAt(0, 150);
 		Dc.MainDino_player.DinoMainHealth = Dc.MainDino_player.DinoHealth = 1000;

@@ -6,7 +6,7 @@ using Xunit;
 public class GameSetupTests : Play
 {
 	[Fact]
-	public void G1_ALevelSetsUpItsWorldMissionsAndStart()
+	public void ALevelSetsUpItsWorldMissionsAndStart()
 	{
 		StartGame(1, 2);
 		Assert.True(Dc._gForest.activeSelf);
@@ -70,7 +70,7 @@ public class GameSetupTests : Play
 	}
 
 	[Fact]
-	public void G2_KeysAndStickDriveTheDino()
+	public void KeysAndStickDriveTheDino()
 	{
 		StartGame(2);
 		Input.SetKey(KeyCode.UpArrow, true);
@@ -122,7 +122,7 @@ public class GameSetupTests : Play
 	static void Release(string name) { Assert.True(Host.Release(name)); }
 
 	[Fact]
-	public void G3_WalkingIntoTreesScoresAndCountsUpToTheTarget()
+	public void WalkingIntoTreesScoresAndCountsUpToTheTarget()
 	{
 		StartGame(1);
 		Wait(1);

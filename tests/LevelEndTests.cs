@@ -17,7 +17,7 @@ public class LevelEndTests : Play
 	}
 
 	[Fact]
-	public void G7_KillingTheTargetWinsTheLevelUnlocksTheNextAndPaysTheReward()
+	public void KillingTheTargetWinsTheLevelUnlocksTheNextAndPaysTheReward()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 100);
 		PlayerPrefs.SetInt(MyGameprefs.LevelScore, 70);
@@ -80,7 +80,7 @@ public class LevelEndTests : Play
 	}
 
 	[Fact]
-	public void G9_AnimalsAreTakenOnTheirOwnAndByTheRKey()
+	public void AnimalsAreTakenOnTheirOwnAndByTheRKey()
 	{
 		StartGame(2);
 		Wait(4 + 19);
@@ -129,7 +129,7 @@ public class LevelEndTests : Play
 	}
 
 	[Fact]
-	public void G8_HealthOrTimeRunsOutAndTheVideoContinues()
+	public void HealthOrTimeRunsOutAndTheVideoContinues()
 	{
 		Started(2);
 		Dc.ApplyDamagetoDino(70);
@@ -181,7 +181,7 @@ public class LevelEndTests : Play
 	}
 
 	[Fact]
-	public void G10_PauseRetryAndHome()
+	public void PauseRetryAndHome()
 	{
 		Started(2);
 		Click("PauseBtn");
@@ -209,7 +209,7 @@ public class LevelEndTests : Play
 	}
 
 	[Fact]
-	public void G10_MissionPanelZoomCameraMapHelpHintAndTheCKey()
+	public void MissionPanelZoomCameraMapHelpHintAndTheCKey()
 	{
 		Started(2);
 		GameObject panel = Obj("MissionPanel");

@@ -15,7 +15,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M1_LoadingOpensTheMenuWithFirstRunDefaults()
+	public void LoadingOpensTheMenuWithFirstRunDefaults()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 250);
 		StartMenu();
@@ -31,7 +31,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M2_PagesOpenFromTheirButtons()
+	public void PagesOpenFromTheirButtons()
 	{
 		StartMenu();
 		MenuClick("set_btn");
@@ -89,7 +89,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M3_ABoughtAndChosenDinoIsTheOneTheGameShows()
+	public void ABoughtAndChosenDinoIsTheOneTheGameShows()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 1500);
 		StartMenu();
@@ -139,7 +139,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M4_LevelPageStepsLevelsAndPlaysTheChosenOne()
+	public void LevelPageStepsLevelsAndPlaysTheChosenOne()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.UnLckLevels1, 5);
 		LevelPage();
@@ -194,7 +194,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M5_ShieldsAreBoughtWithCoinsOrShowNoCash()
+	public void ShieldsAreBoughtWithCoinsOrShowNoCash()
 	{
 		PlayerPrefs.SetInt(MyGameprefs.Coinns, 600);
 		PlayerPrefs.SetInt(MyGameprefs.ShieldCount, 1);
@@ -213,7 +213,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M6_UnlockingAllLevelsOpensEveryLevelAndHidesItsButtons()
+	public void UnlockingAllLevelsOpensEveryLevelAndHidesItsButtons()
 	{
 		LevelPage();
 		LevelSelectionHandler._instance.UnlockAllLevels();
@@ -241,7 +241,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M7_SoundButtonTogglesTextAndVolume()
+	public void SoundButtonTogglesTextAndVolume()
 	{
 		StartMenu();
 		MenuClick("set_btn");
@@ -255,7 +255,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M8_TheStoreHighlightsOneActiveButtonUntilClosed()
+	public void TheStoreHighlightsOneActiveButtonUntilClosed()
 	{
 		StartMenu();
 		MenuClick("Store_btn");
@@ -284,7 +284,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M9_DragsScrollTheLevelAndStoreStrips()
+	public void DragsScrollTheLevelAndStoreStrips()
 	{
 		LevelPage();
 		Drag(600, 300, -20, 0);
@@ -302,7 +302,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M10_AdsAndSocialReachTheAdManager()
+	public void AdsAndSocialReachTheAdManager()
 	{
 		string log = Log(() =>
 		{

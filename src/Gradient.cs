@@ -80,30 +80,30 @@ Color32.Lerp(EndColor, StartColor, ((uiVertex.position.y - bottomY) * uiElementH
 										}
 										break;
 								case Type.Horizontal:
-										float bottomY1 = vertices[0].position.x;
-										float topY1 = vertices[0].position.x;
+										float leftX = vertices[0].position.x;
+										float rightX = vertices[0].position.x;
 
 										float v1;
 										for (int i = count - 1; i >= 1; --i)
 										{
 												v1 = vertices[i].position.x;
-												if (v1 > topY1)
+												if (v1 > rightX)
 												{
-														topY1 = v1;
+														rightX = v1;
 												}
-												else if (v1 < bottomY1)
+												else if (v1 < leftX)
 												{
-														bottomY1 = v1;
+														leftX = v1;
 												}
 										}
-										float uiElementHeight1 = 1 / (topY1 - bottomY1);
+										float uiElementWidth = 1 / (rightX - leftX);
 										UIVertex uiVertex1 = new UIVertex();
 										for (int i = 0; i < helper.currentVertCount; ++i)
 										{
 												helper.PopulateUIVertex(ref uiVertex1, i);
 												uiVertex1.color =
 
-Color32.Lerp(EndColor, StartColor, ((uiVertex1.position.x - bottomY1) * uiElementHeight1) - Offset);
+Color32.Lerp(EndColor, StartColor, ((uiVertex1.position.x - leftX) * uiElementWidth) - Offset);
 												helper.SetUIVertex(uiVertex1, i);
 										}
 										break;

@@ -12,7 +12,7 @@ public class LevelScroll : MonoBehaviour
 	public float Minlimit;
 	public GUITexture TouchTexture;
 	bool Is_OnTexture;
-	float Diff_Y;
+	float Diff_X;
 	float Init_X;
 	float Offset;
 	bool MouseClickDown;
@@ -49,12 +49,12 @@ public class LevelScroll : MonoBehaviour
 			}
 			if(MouseClickDown && Is_OnTexture)
 			{
-				Diff_Y=Input.mousePosition.x-Init_X;
+				Diff_X=Input.mousePosition.x-Init_X;
 				Init_X=Input.mousePosition.x;
 				// Example: a 50-pixel move in one frame gives an offset of 0.05, multiplied by
 				// SpeedScroll.
-				Offset=Diff_Y*(0.001f);
-				if(Diff_Y<0.1f && Diff_Y > -0.1f )
+				Offset=Diff_X*(0.001f);
+				if(Diff_X<0.1f && Diff_X > -0.1f )
 				{
 					isMoving=false;
 				}else

@@ -22,7 +22,7 @@ public class Upgrade_Scroll : MonoBehaviour
 	public Camera Camera_Popup;
 
 	private float Diff_Y;
-	private float Init_X;
+	private float Init_Y;
 	private float Offset;
 	bool MouseClickDown;
 	bool isMoving;
@@ -49,8 +49,7 @@ public class Upgrade_Scroll : MonoBehaviour
 				{
 					Is_OnTexture = true;
 				}
-				// Holds the previous frame's y, not an x value.
-				Init_X = Input.mousePosition.y;
+				Init_Y = Input.mousePosition.y;
 				MouseClickDown = true;
 			}
 			if (Input.GetMouseButtonUp (0))
@@ -60,8 +59,8 @@ public class Upgrade_Scroll : MonoBehaviour
 			}
 			if (MouseClickDown == true && Is_OnTexture == true)
 			{
-				Diff_Y = Input.mousePosition.y - Init_X;
-				Init_X = Input.mousePosition.y;
+				Diff_Y = Input.mousePosition.y - Init_Y;
+				Init_Y = Input.mousePosition.y;
 				// Per-frame drag delta. For example, a 50 px move gives Offset 0.05, moving the
 				// content by 0.05 × SpeedScroll.
 				Offset = Diff_Y * 0.001f;

@@ -68,11 +68,11 @@ public class DinoCollider : MonoBehaviour
 	void Start()
 	{
 	}
-	void AddSound(GameObject Obj, AudioClip aa)
+	void AddSound(GameObject Obj, AudioClip clip)
 	{
 		AudioSource Sound;
 		Sound = Obj.gameObject.AddComponent<AudioSource>();
-		Sound.clip = aa;
+		Sound.clip = clip;
 		Sound.Play();
 	}
 	public void FromBulletHit(GameObject Obj,GameObject MainObj)
@@ -321,11 +321,11 @@ public class DinoCollider : MonoBehaviour
 		obj.GetComponent<Rigidbody> ().mass = Weight;
 		Destroy (obj.GetComponent<Rigidbody>(),3f);
 	}
-	public void CheckDataObj(GameObject TickObk,Text TextObj,int remainCount,int mainCount,string Mdata)
+	public void CheckDataObj(GameObject TickObj,Text TextObj,int doneCount,int mainCount,string Mdata)
 	{
-		TextObj.text = Mdata + " " + remainCount + " / " + mainCount;
-		if (remainCount >= mainCount) {
-			TickObk.transform.GetChild (0).gameObject.SetActive (true);
+		TextObj.text = Mdata + " " + doneCount + " / " + mainCount;
+		if (doneCount >= mainCount) {
+			TickObj.transform.GetChild (0).gameObject.SetActive (true);
 		}
 	}
 	public void TargetCheck()

@@ -90,23 +90,23 @@ public class DroneController : MonoBehaviour {
 				FireEffect [1].Play();
 				
 
-				GameObject tempBullets = BulletType.mee.AllBullets_Ai.transform.GetChild (BulletCount).gameObject;
-				GameObject tempBullets2 = BulletType.mee.AllBullets_Ai.transform.GetChild (BulletCount - 1).gameObject;
+				GameObject bullet = BulletType.mee.AllBullets_Ai.transform.GetChild (BulletCount).gameObject;
+				GameObject bullet2 = BulletType.mee.AllBullets_Ai.transform.GetChild (BulletCount - 1).gameObject;
 				
 			
 				
-				tempBullets.transform.position = mt_FirePos [0].transform.position;
-				tempBullets.transform.rotation = mt_FirePos [0].transform.rotation;
+				bullet.transform.position = mt_FirePos [0].transform.position;
+				bullet.transform.rotation = mt_FirePos [0].transform.rotation;
 				
 				
-				tempBullets.GetComponent<AIBullet>().canMove = true;
-				tempBullets.SetActive(true);
+				bullet.GetComponent<AIBullet>().canMove = true;
+				bullet.SetActive(true);
 				
-				tempBullets2.transform.position = mt_FirePos [1].transform.position;
-				tempBullets2.transform.rotation = mt_FirePos [1].transform.rotation;
+				bullet2.transform.position = mt_FirePos [1].transform.position;
+				bullet2.transform.rotation = mt_FirePos [1].transform.rotation;
 				
-				tempBullets2.GetComponent<AIBullet>().canMove = true;
-				tempBullets2.SetActive(true);
+				bullet2.GetComponent<AIBullet>().canMove = true;
+				bullet2.SetActive(true);
 				
 				// Damage is dealt directly on every shot, not through the bullets hitting.
 				DinoController.myScript.ApplyDamagetoDino(5);

@@ -26,7 +26,7 @@ public class GameTimerHandler : MonoBehaviour {
 	public GameObject Dinos;
 	public bool Is_LevelFail;
 	public bool Is_Temp1;
-	bool tempLevelComplete;
+	bool allTasksDone;
 	public float gameMode;
 	public Text TimerTxt;
 
@@ -53,7 +53,7 @@ public class GameTimerHandler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (mf_LevelCompleteTimer > 0 && PlayArea.mYScript.Is_GameStarted && !tempLevelComplete && !Is_LevelFail) {
+		if (mf_LevelCompleteTimer > 0 && PlayArea.mYScript.Is_GameStarted && !allTasksDone && !Is_LevelFail) {
 			mf_LevelCompleteTimer -= Time.deltaTime;
 		}
 
@@ -76,8 +76,8 @@ public class GameTimerHandler : MonoBehaviour {
 
 			// if all the tasks completed Level won...
 			else if (CityTaskScript.myScript.TargetCountDone == CityTaskScript.myScript.TargetCount && !Is_LevelFail && gameMode != 1f) {
-				// tempLevelComplete freezes the countdown even if the win popup has not shown yet.
-				tempLevelComplete = true;
+				// allTasksDone freezes the countdown even if the win popup has not shown yet.
+				allTasksDone = true;
 				
 				if (DinoCollider.Is_LeveComplete && !Is_Temp1) {
 					Obj.GetComponent<PlayArea>().LevelCompleteIn ();

@@ -271,24 +271,24 @@ ButtonSound();
 		Debug.Log ("last page "+lastPage_opened.Count);
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1,"time",0.5f,"onupdatetarget", gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutQuad)); 
 			_Obj.transform.parent.gameObject.SetActive (false);
-			// Only the final iteration counts, so tempObj ends as the last pushed page; an empty
+			// Only the final iteration counts, so lastPage ends as the last pushed page; an empty
 			// list throws at RemoveAt.
-			GameObject tempObj = null;
+			GameObject lastPage = null;
 			for (int i = 0; i <  lastPage_opened.Count; i++) {
-				tempObj = lastPage_opened [i];
+				lastPage = lastPage_opened [i];
 			}
 			lastPage_opened.RemoveAt (lastPage_opened.Count - 1);
-			if (tempObj == Menu_Ui) {
+			if (lastPage == Menu_Ui) {
 			Settings_Ui.SetActive(false);
 				MenuIn ();
 			}
-				if (tempObj == LevelSelection_Ui) {
+				if (lastPage == LevelSelection_Ui) {
 				SelectLevelCIn();
 			}
-			if (tempObj == Upgrade_Ui) {	
+			if (lastPage == Upgrade_Ui) {	
 				DinoSelIn();
 			}
-			if (tempObj == Store_Ui) {	
+			if (lastPage == Store_Ui) {	
 				StoreIn ();
 			}
 		Debug.Log ("count " + lastPage_opened.Count + " < :: ");
@@ -408,9 +408,9 @@ void DinoSelIn()
 	Is_MoveToDs=true;
 	Is_MoveToMenu=false;
 }
-public void DinoSelection(int countt)
+public void DinoSelection(int dino)
 {
-	DinoCount = countt;
+	DinoCount = dino;
 	// Assumes at least 14 entries in Dinosaurs. Each non-selected index queues its own EnableDino,
 	// so EnableDino runs 13 times, all on the same DinoCount.
 	for (int i = 0; i <= 13; i++) {
@@ -490,25 +490,25 @@ void DinoSelection1()
 		}
 	}
 }
-public void TasksinLevel(int ccl)
+public void TasksinLevel(int level)
 {
 		print ("aaa");
 		TotalTasksInlevels = 0;
-		for (int iti = 0; iti < 4; iti++) {
-			// Levels are 1-based here: ccl 1 reads MissionsInLevel[0]. Each level needs at least 4
+		for (int i = 0; i < 4; i++) {
+			// Levels are 1-based here: level 1 reads MissionsInLevel[0]. Each level needs at least 4
 			// MissionData entries; empty strings are not counted as tasks.
-			Missions_level [iti].text = myScript.MissionsInLevel [ccl - 1].MissionData [iti];
-			if (Missions_level [iti].text == string.Empty) {
-				TaskTextt [iti] = string.Empty;
+			Missions_level [i].text = myScript.MissionsInLevel [level - 1].MissionData [i];
+			if (Missions_level [i].text == string.Empty) {
+				TaskTextt [i] = string.Empty;
 			} else {
-				TaskTextt [iti] = Missions_level [iti].text;
+				TaskTextt [i] = Missions_level [i].text;
 				TotalTasksInlevels++;
 			}
 				
 		}
 
 // Reward is 300 coins per level number, e.g. level 4 shows 1200.
-Levelreward_txt.text="Level Reward <color=#FF0000FF> "+ccl*300+"</color> coins";
+Levelreward_txt.text="Level Reward <color=#FF0000FF> "+level*300+"</color> coins";
 }
 
 	public void Call_MG()

@@ -367,18 +367,18 @@ public class PlayArea : MonoBehaviour
 			mg_BtnUnlockAllLevels.SetActive (false);
 		}
 
-		bool _tempCheck = true;
+		bool _allDinosUnlocked = true;
 		// Keys "dino0" through "dino13" must all hold "true". The first one that doesn't stops the
 		// check and keeps the button visible.
 		for (int i = 0; i < 14; i++)
 		{
 			if (PlayerPrefs.GetString ("dino" + i) != "true")
 			{
-				_tempCheck = false;
+				_allDinosUnlocked = false;
 				break;
 			}
 		}
-		if (_tempCheck)
+		if (_allDinosUnlocked)
 		{
 			mg_BtnUnlockAllUpgrades.SetActive (false);
 			Debug.Log ("---- Disable All Upgrade Btn");
@@ -416,9 +416,9 @@ public class PlayArea : MonoBehaviour
 			ShowShootingHelp (true);
 	}
 
-	public void ShowShootingHelp (bool aa)
+	public void ShowShootingHelp (bool _enable)
 	{
-		mg_ShooyingHelp.SetActive (aa);
+		mg_ShooyingHelp.SetActive (_enable);
 	}
 
 	public void HintClose ()
@@ -486,9 +486,9 @@ public class PlayArea : MonoBehaviour
 	{
 		// Both names are picked independently, so the same name can appear twice. The list must
 		// hold at least one name.
-		int _temp1 = Random.Range (0, _sRandomNames.Count);
-		int _temp2 = Random.Range (0, _sRandomNames.Count);
-		Text_RandName.text = string.Empty + _sRandomNames [_temp1] + " Killed " + _sRandomNames [_temp2];
+		int _killer = Random.Range (0, _sRandomNames.Count);
+		int _killed = Random.Range (0, _sRandomNames.Count);
+		Text_RandName.text = string.Empty + _sRandomNames [_killer] + " Killed " + _sRandomNames [_killed];
 		iTween.ScaleTo (mg_RemoveEffect.gameObject, iTween.Hash ("Scale", Vector3.one, "time", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
 		// Two tweens on the same object: a 0.5 s bounce in, then a shrink to zero after a 1.5 s
 		// delay.

@@ -31,7 +31,7 @@ public class BulletType : MonoBehaviour {
 		// plays once per volley.
 		int count = DinoController.myScript.MainDino_player.ShootPoint.Length;
 		for (int i = 0; i < count; i++) {
-			DinoController.myScript.MainDino_player.ShootPoint[i].shootBullet (DinoController.myScript.MainDino_player.gameObject.GetComponent<Dino_Obj> ().TargetPoint.transform);
+			DinoController.myScript.MainDino_player.ShootPoint[i].shootBullet (DinoController.myScript.MainDino_player.TargetPoint.transform);
             
 		}
      	

@@ -190,9 +190,9 @@ public class CityTaskScript : MonoBehaviour {
 			// The time limit is in seconds.
 			GameTimerHandler.myScript.mf_LevelCompleteTimer = LevelTime;
 
-			// CeilToInt leaves an int unchanged. 120 / 60 = 2 minutes and 120 % 60 = 0 seconds.
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			// 120 / 60 = 2 minutes and 120 % 60 = 0 seconds.
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			// ToString("00") pads to two digits, so this shows "02 : 00". For level 2, 130 gives
 			// "02 : 10".
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
@@ -216,8 +216,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Containers = 5;
 			Count_Animals = 5;
 			TargetCount = Count_Containers+Count_Animals;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -236,8 +236,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_OilTankers = 6;
 			Count_Animals = 6;
 			TargetCount = Count_OilTankers+Count_Animals;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -257,8 +257,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Trees = 8;
 			Count_Animals = 8;
 			TargetCount = Count_Trees+Count_Animals;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -279,8 +279,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Containers = 4;
 			// Equals 3 robots + 10 animals + 4 containers.
 			TargetCount = 17;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -301,8 +301,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Trees = 5;
 			Count_Animals = 10;
 			TargetCount = Count_House+Count_Trees+Count_Animals;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -321,8 +321,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_WoodenBox = 8;
 			Count_Animals = 13;
 			TargetCount =21;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -341,8 +341,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Robots = 6;
 			Count_Animals = 11;
 			TargetCount = 17;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -362,8 +362,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Containers = 4;
 			Count_Animals = 10;
 			TargetCount = 20;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -383,8 +383,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Robots = 3;
 			Count_Animals = 10;
 			TargetCount = 21;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -404,8 +404,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_OilTankers = 3;
 			Count_Animals = 12;
 			TargetCount = 25;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -428,8 +428,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Robots = 2;
 			Count_Animals = 13;
 			TargetCount = 30;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -453,8 +453,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Trees = 5;
 			Count_Animals = 12;
 			TargetCount = 27;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -477,8 +477,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Animals = 12;
 			TargetCount = 30;
 			
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";
@@ -500,8 +500,8 @@ public class CityTaskScript : MonoBehaviour {
 			Count_Trees = 5;
 			Count_Animals = 12;
 			TargetCount = 29;
-			min = (Mathf.CeilToInt (LevelTime)) / 60;
-			sec = (Mathf.CeilToInt (LevelTime)) % 60;
+			min = LevelTime / 60;
+			sec = LevelTime % 60;
 			LevelMissionpage.mee.MissionTime_txt.text = "Complete the Targets with in  <color=#FF0000FF> "+min
 				.ToString(
 					"00")+" : "+sec.ToString("00")+"</color> minutes";

@@ -251,7 +251,7 @@ public class DinoCollider : MonoBehaviour
 			if (BloodPart != null) {
 				// The blood effect is parented to the victim and placed at its origin, so it
 				// follows the body.
-				BloodClone = Instantiate (BloodPart, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+				BloodClone = Instantiate (BloodPart, new Vector3 (0, 0, 0), Quaternion.identity);
 				BloodClone.transform.parent = Obj.gameObject.transform;
 				BloodClone.transform.localPosition = Vector3.zero;
 				BloodClone.gameObject.SetActive (true);
@@ -298,7 +298,7 @@ public class DinoCollider : MonoBehaviour
 			}
 			// Force is the dino's move direction times speed, so a faster dino throws objects
 			// harder; when the dino stands still the push is zero.
-			obj.GetComponent<Rigidbody> ().AddForce (new Vector3 (DinoController.myScript.DinoMovement.x, DinoController.myScript.DinoMovement.y, DinoController.myScript.DinoMovement.z) * speed);
+			obj.GetComponent<Rigidbody> ().AddForce (DinoController.myScript.DinoMovement * speed);
 			Destroy (obj.GetComponent<Rigidbody> (),6f);
 		} else {
 			// With speed 0 or less no physics is added and the object is retagged "Finish"

@@ -83,7 +83,7 @@ public class DinoController : MonoBehaviour
 		Dinohealthpercnet = MainDino_player.DinoHealth;
 
 		MyDino [DinoCount].gameObject.SetActive (true);
-		_lvl = Instantiate (LevelsObj [PlayerPrefs.GetInt (MyGameprefs.Current1Level) - 1]) as GameObject;
+		_lvl = Instantiate (LevelsObj [PlayerPrefs.GetInt (MyGameprefs.Current1Level) - 1]);
 		_lvl.transform.parent = MyDinoPlaces.transform;
 
 		Debug.Log ("---- Lvl ::::" + _lvl.transform.name);

@@ -35,7 +35,7 @@ public class GameTimerHandler : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		TimerTxt.text = string.Empty + min.ToString ("00") + " : " + sec.ToString ("00");
+		TimerTxt.text = min.ToString ("00") + " : " + sec.ToString ("00");
 		// A stored mode of 1 turns off the all-tasks-done win check.
 		gameMode = PlayerPrefs.GetInt (MyGameprefs.GameMode);
 	}
@@ -94,7 +94,7 @@ public class GameTimerHandler : MonoBehaviour {
 		if (min <= 0 && sec <= 5) {
 			TimerTxt.text = "<color=#FF0000FF>" + min.ToString ("00") + " : " + sec.ToString ("00") + "</color>";
 		} else {
-			TimerTxt.text = string.Empty + min.ToString ("00") + " : " + sec.ToString ("00");
+			TimerTxt.text = min.ToString ("00") + " : " + sec.ToString ("00");
 		}
 	}
 }

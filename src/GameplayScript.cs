@@ -136,9 +136,9 @@ public class GamePlayScript : MonoBehaviour {
 			MinmapCam.GetComponent<Camera>().cullingMask = RefMiniMap2.GetComponent<Camera>().cullingMask;
 			DinoArrow.transform.localScale = Vector3.one;
 			MinmapCam.transform.localPosition = new Vector3(0,800,0);
-			MinmapCam.GetComponent<Camera>().transform.parent = MinmapCam.GetComponent<FollowDinoCam>().Target.transform.parent;
-			MinmapCam.GetComponent<Camera>().transform.localPosition = new Vector3(0,800,0);
-			MinmapCam.GetComponent<Camera>().transform.localEulerAngles = new Vector3(90,0,0);
+			MinmapCam.transform.parent = MinmapCam.GetComponent<FollowDinoCam>().Target.transform.parent;
+			MinmapCam.transform.localPosition = new Vector3(0,800,0);
+			MinmapCam.transform.localEulerAngles = new Vector3(90,0,0);
 
 		}
 		if (_obj.name == "retryLevel") {
@@ -165,8 +165,8 @@ public class GamePlayScript : MonoBehaviour {
 			MinmapCam.transform.GetChild(0).GetComponent<Camera>().orthographicSize = 300;
 			MinmapCam.GetComponent<Camera>().cullingMask = RefMiniMap1.GetComponent<Camera>().cullingMask;
 			DinoArrow.transform.localScale = Vector3.one*3;
-			MinmapCam.GetComponent<Camera>().transform.parent = null;
-			MinmapCam.GetComponent<Camera>().transform.localEulerAngles = new Vector3(90,0,0);
+			MinmapCam.transform.parent = null;
+			MinmapCam.transform.localEulerAngles = new Vector3(90,0,0);
 		}
 		if (_obj.name == "legendMap_btn") {
 			dragBegin = true;

@@ -34,7 +34,7 @@ public class LevelScroll : MonoBehaviour
 			{
 				// A drag only counts when the press starts inside TouchTexture. A press outside
 				// still records the position but does not scroll.
-				if(TouchTexture.GetComponent<GUITexture>().GetScreenRect().Contains(Input.mousePosition))
+				if(TouchTexture.GetScreenRect().Contains(Input.mousePosition))
 				{
 					Is_OnTexture=true;
 				}

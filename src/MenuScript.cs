@@ -446,47 +446,47 @@ void DinoSelection1()
 	}
 	// Lock icon is driven only for indices 0 to 4; for higher indices it keeps its previous state.
 	if (DinoCount == 0) {
-		_lockSymbol.GetComponent<GUITexture>().enabled=false;
+		_lockSymbol.enabled=false;
 	}
 	if (DinoCount == 1) {
 		// Index n reads key UnLckDino(n+1); "false" shows the lock, any other value hides it.
 		if(PlayerPrefs.GetString(MyGameprefs.UnLckDino2)=="false")
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=true;
+			_lockSymbol.enabled=true;
 		}
 		else
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=false;
+			_lockSymbol.enabled=false;
 		}
 	}
 	if (DinoCount == 2) {
 		if(PlayerPrefs.GetString(MyGameprefs.UnLckDino3)=="false")
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=true;
+			_lockSymbol.enabled=true;
 		}
 		else
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=false;
+			_lockSymbol.enabled=false;
 		}
 	}
 	if (DinoCount == 3) {
 		if(PlayerPrefs.GetString(MyGameprefs.UnLckDino4)=="false")
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=true;
+			_lockSymbol.enabled=true;
 		}
 		else
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=false;
+			_lockSymbol.enabled=false;
 		}
 	}	
 	if (DinoCount == 4) {
 		if(PlayerPrefs.GetString(MyGameprefs.UnLckDino5)=="false")
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=true;
+			_lockSymbol.enabled=true;
 		}
 		else
 		{
-			_lockSymbol.GetComponent<GUITexture>().enabled=false;
+			_lockSymbol.enabled=false;
 		}
 	}
 }

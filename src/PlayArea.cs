@@ -442,7 +442,7 @@ public class PlayArea : MonoBehaviour
 		{
 			MyGameprefs._iShieldCount--;
 			Text_ShieldCount.text = string.Empty + MyGameprefs._iShieldCount;
-			DinoController.myScript.MainDino_player.GetComponent<Dino_Obj> ().Set_ShieldPower ();
+			DinoController.myScript.MainDino_player.Set_ShieldPower ();
 		}
 	}
 
@@ -488,7 +488,7 @@ public class PlayArea : MonoBehaviour
 		// hold at least one name.
 		int _killer = Random.Range (0, _sRandomNames.Count);
 		int _killed = Random.Range (0, _sRandomNames.Count);
-		Text_RandName.text = string.Empty + _sRandomNames [_killer] + " Killed " + _sRandomNames [_killed];
+		Text_RandName.text = _sRandomNames [_killer] + " Killed " + _sRandomNames [_killed];
 		iTween.ScaleTo (mg_RemoveEffect.gameObject, iTween.Hash ("Scale", Vector3.one, "time", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
 		// Two tweens on the same object: a 0.5 s bounce in, then a shrink to zero after a 1.5 s
 		// delay.

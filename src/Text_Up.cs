@@ -14,7 +14,7 @@ public class Text_Up : MonoBehaviour {
 	}
 
 	public void TextUpClone2 (int score, Vector3 position) {
-		GameObject clone = Instantiate (TextPrefab, position, Quaternion.identity) as GameObject;
+		GameObject clone = Instantiate (TextPrefab, position, Quaternion.identity);
 		clone.SetActive (true);
 		clone.GetComponent<Text> ().text = "+" + score;
 		iTween.MoveTo (clone, iTween.Hash ("y", position.y + 5, "time", 1f, "easetype", iTween.EaseType.linear));

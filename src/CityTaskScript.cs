@@ -150,7 +150,6 @@ public class CityTaskScript : MonoBehaviour {
 		TickObj_Vehicles = null;
 		TickObj_Soldier = null;
 		TickObj_damage = null;
-		TickObj_Drone = null;
 		TickObj_Animals = null;
 		TickObj_Robots = null;
 

@@ -251,7 +251,7 @@ public class DinoCollider : MonoBehaviour
 			if (BloodPart != null) {
 				// The blood effect is parented to the victim and placed at its origin, so it
 				// follows the body.
-				BloodClone = Instantiate (BloodPart, new Vector3 (0, 0, 0), Quaternion.identity);
+				BloodClone = Instantiate (BloodPart, Vector3.zero, Quaternion.identity);
 				BloodClone.transform.parent = Obj.gameObject.transform;
 				BloodClone.transform.localPosition = Vector3.zero;
 				BloodClone.gameObject.SetActive (true);

@@ -120,7 +120,7 @@ public class DinoController : MonoBehaviour
 		}
 		// The dino's forward is its local +X axis; MoveDir is recomputed every frame from the
 		// current rotation.
-		MoveDir = transform.TransformDirection (new Vector3(1, 0, 0)) * MoveSpeed;
+		MoveDir = transform.TransformDirection (Vector3.right) * MoveSpeed;
 		VerticalForce = CnControls.CnInputManager.GetAxis ("Vertical");
 		HorizontalForce = CnControls.CnInputManager.GetAxis ("Horizontal");
 		// Stick input between 0.1 and 0.7 walks and above 0.7 runs; the arrow key sets off both

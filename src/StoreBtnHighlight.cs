@@ -16,7 +16,7 @@ public class StoreBtnHighlight : MonoBehaviour
 		for(int i=0;i<mlist_Btns.Count;i++)
 		{
 			
-			mlist_Btns[i].transform.localScale = new Vector3(1,1,1);
+			mlist_Btns[i].transform.localScale = Vector3.one;
 			
 			if(!mlist_Btns[i].activeInHierarchy)
 			{

@@ -44,7 +44,7 @@ public class Upgrade_Scroll : MonoBehaviour
 				// A drag starts only inside TouchTexture, with the mouse shifted by the DR
 				// camera's viewport origin, and only while the popup camera is inactive. The next
 				// two lines run on any press.
-				if (TouchTexture.GetScreenRect (Camera_DR).Contains (Input.mousePosition - Camera_DR.ViewportToScreenPoint (new Vector3 (0, 0, 0))))
+				if (TouchTexture.GetScreenRect (Camera_DR).Contains (Input.mousePosition - Camera_DR.ViewportToScreenPoint (Vector3.zero)))
 				if (!Camera_Popup.gameObject.activeInHierarchy)
 				{
 					Is_OnTexture = true;
